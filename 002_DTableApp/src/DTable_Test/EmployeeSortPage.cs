@@ -1,0 +1,57 @@
+using System;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+namespace DTable_App.DTable_Test
+{
+	/// <summary>
+	/// EmployeeSortPage 的摘要说明。
+	/// </summary>
+	public class EmployeeSortPage : System.Web.UI.Page
+	{
+		protected System.Web.UI.WebControls.Label Label1;
+		protected dmenu.Dmenu Dmenu1;
+		protected dtable.dTable DTable1;
+
+      
+	
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			//和DTable没什么关系，用来做Dmneu演示
+			Dmenu1.Data_DataconnectString=sharecode.DataconnectString;
+			Dmenu1.Sty_UrlTarget="_self";//打开方式
+			Dmenu1.List_restriction="menu_lb='dtable4.0示例'";//采用目录表中的什么分类
+
+
+			DTable1.ConnStr=sharecode.DataconnectString;
+			DTable1.List_SQL="select 雇员id,姓氏 + 名字 as 姓名,职务,尊称,出生日期 from 雇员 order by 雇员id desc";
+			DTable1.TableName="雇员";
+			DTable1.Menu_Enable=true;
+			DTable1.List_EnableSort=true;
+			DTable1.List_NumCol="checkbox|||||||";
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+
+namespace DTable_App.DTable_Test
+{
+	/// <summary>
+	/// StyleSelectDemo 的摘要说明。
+	/// </summary>
+	public class StyleSelectDemo : System.Web.UI.Page
+	{
+		protected dmenu.Dmenu Dmenu1;
+		protected dtable.dTable DTable1;
+	
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+            Dmenu1.Data_DataconnectString=sharecode.DataconnectString;
+			 Dmenu1.Sty_UrlTarget="_self";
+			 Dmenu1.List_restriction="menu_lb='dtable4.0示例'";
+
+			 DTable1.ConnStr=sharecode.DataconnectString;
+			 DTable1.TableName="雇员";
+			 DTable1.List_SQL="select 雇员id,姓氏 + 名字 as 姓名,职务,尊称,出生日期,城市,分机 from 雇员 order by 雇员id desc";
+			 string sty=sharecode.GetQueryStringValue("style");
+			 if (sty!="")
+			 {
+				 this.Page.Response.Cookies["style"].Value=sty;
+				 this.Page.Response.Cookies["style"].Expires=System.DateTime.Today.AddDays(100);
+				 DTable1.List_StyNum=System.Convert.ToInt32(sharecode.GetQueryStringValue("style").ToString());
+			 }
+			 else if (sharecode.GetCookieValue("style")!="")
+			 {
+				 DTable1.List_StyNum=System.Convert.ToInt32(sharecode.GetCookieValue("style").ToString());
+			 
+			 }
+			 
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+		#endregion
+	}
+}

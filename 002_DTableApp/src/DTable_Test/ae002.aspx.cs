@@ -1,0 +1,49 @@
+namespace DTable_App.DTable_Test {
+	using System;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+	
+	/// <summary>
+	///		ae002 的摘要说明。
+	/// </summary>
+	public class ae002 : System.Web.UI.Page {
+		protected dmenu.Dmenu Dmenu1;
+		protected dtable.dTable DTable1;
+
+		private void Page_Load(object sender, System.EventArgs e) {
+			Dmenu1.Data_DataconnectString=sharecode.DataconnectString;
+			Dmenu1.Sty_UrlTarget="_self";
+			Dmenu1.List_restriction="menu_lb='dtable4.0示例'";
+            
+			DTable1.ConnStr=sharecode.DataconnectString;
+			DTable1.TableName="图片字段测试";
+			DTable1.List_SQL="select id,姓名,近照,证书,简介,身份证复印件  from 图片字段测试 order by id desc";
+			DTable1.Edit_EnableEdt=true;
+			DTable1.Edit_EnableAdd=true;
+			DTable1.ShowBtn_All =true;
+			DTable1.Edit_FieldFormat="4||urlfile|userfile/|||请上传word文件来保存该用户的简历|^5||urlfile|userfile/||userfile/mini/|上传身份证件的扫描图片|";
+			DTable1.List_FieldFormat="4||clickfield|openimage|4|||||^5||urlimage|userfile/mini/|userfile/|_blank|width=100|||";
+			DTable1.Show_FieldFormat="4||urlimage|userfile/||||||^5||urlimage|userfile/||||||^2||imagefield|近照||||^3||imagefield|证书||||";
+			DTable1.List_FieldFormat+="^2||imagefield|近照|width=100|||^3||imagefield|证书|width=100|||";
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e) {
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent() {    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}

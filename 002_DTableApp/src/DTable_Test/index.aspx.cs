@@ -1,0 +1,27 @@
+using System;
+using System.Web.SessionState;//使用session
+
+namespace DTable_Test
+{
+	/// <summary>
+	/// Summary description for index.
+	/// </summary>
+	public class index : System.Web.UI.Page
+	{
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+		  this.Page.Response.Redirect("../DTablebbs",true);
+		}
+
+		override protected void OnInit(EventArgs e)
+		{
+			InitializeComponent();
+			base.OnInit(e);
+		}
+
+		private void InitializeComponent()
+		{
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+	}
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+namespace DTable_App.DTable_Test
+{
+	public class outexcel : System.Web.UI.Page
+	{
+		protected dtable.dTable DTable1;
+
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			DTable1.ConnStr=sharecode.DataconnectString;
+			DTable1.TableName="属性";
+			DTable1.List_SQL="select * from 属性";
+			DTable1.List_StyNum=1;
+			DTable1.Page_Size=200;
+			DTable1.Show_Enable=false;
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,39 @@
+namespace DTable_App.admin {
+	using System;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+	
+	/// <summary>
+	///		admin_bbs_imgEDT 的摘要说明。
+	/// </summary>
+	public class admin_bbs_imgEDT : System.Web.UI.Page {
+		protected filemanager.Filemanager Filemanager1;
+	
+		private void Page_Load(object sender, System.EventArgs e) {
+			
+			sharecode.CheckAdmin();
+			sharecode.CheckAdminQx("论坛图片管理");
+			
+			Filemanager1.RootFolder = "../DTableBBS/img_up/";
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e) {
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent() {    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}
