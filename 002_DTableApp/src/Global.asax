@@ -1,0 +1,1 @@
+<%@ Application Inherits="DTable_App.Global" %>
