@@ -13,7 +13,10 @@ RUN=$ROOT/.run
 export PGUSER=${PGUSER:-dtable} PGPASSWORD=${PGPASSWORD:-dtable} PGHOST=localhost
 DATABASES="DTable_App dtable dtableguest mydtable"
 
-as_postgres() { if [ "$(id -un)" = postgres ]; then "$@"; else su postgres -c "$(printf '%q ' "$@")"; fi; }
+as_postgres() {
+	if [ "$(id -un)" = postgres ]; then env -u PGUSER -u PGPASSWORD -u PGHOST "$@"
+	else su postgres -c "env -u PGUSER -u PGPASSWORD -u PGHOST $(printf '%q ' "$@")"; fi
+}
 
 build() {
 	for p in 002_DTableApp/DTable_App.csproj 004_dtableguest/dtableguest.csproj 005_mydtable/mydtable.csproj; do
@@ -56,6 +59,7 @@ http {
 	scgi_temp_path $RUN/scgi;
 	server {
 		listen 127.0.0.1:$PORT;
+		absolute_redirect off;
 		root $ROOT/002_DTableApp/src;
 		location / {
 			include /etc/nginx/fastcgi_params;
@@ -66,7 +70,8 @@ http {
 	}
 }
 EOF
-	(cd "$RUN" && MONO_IOMAP=all nohup fastcgi-mono-server4 \
+	mkdir -p "$RUN/tmp"
+	(cd "$RUN" && TMPDIR="$RUN/tmp" MONO_IOMAP=all nohup fastcgi-mono-server4 \
 		"/applications=/:$ROOT/002_DTableApp/src,/dtableguest:$ROOT/004_dtableguest/src,/mydtable:$ROOT/005_mydtable/src" \
 		"/socket=tcp:127.0.0.1:$FCGI_PORT" >"$RUN/fastcgi.log" 2>&1 & echo $! >"$RUN/fastcgi.pid")
 	nginx -c "$RUN/nginx.conf"

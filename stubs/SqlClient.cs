@@ -203,7 +203,7 @@ namespace System.Data.SqlClient
 			this.connection = connection;
 		}
 
-		NpgsqlCommand Build()
+		internal NpgsqlCommand Build()
 		{
 			NpgsqlCommand cmd = new NpgsqlCommand(SqlConnection.Translate(CommandText), connection.Inner);
 			foreach (SqlParameter p in Parameters.List)
@@ -241,6 +241,11 @@ namespace System.Data.SqlClient
 		public SqlDataAdapter(string selectCommandText, SqlConnection selectConnection)
 		{
 			inner = new NpgsqlDataAdapter(SqlConnection.Translate(selectCommandText), selectConnection.Inner);
+		}
+
+		public SqlDataAdapter(SqlCommand selectCommand)
+		{
+			inner = new NpgsqlDataAdapter(selectCommand.Build());
 		}
 
 		public int Fill(DataSet dataSet, string srcTable) { return inner.Fill(dataSet, srcTable); }

@@ -122,7 +122,7 @@ namespace DTable_App.DTableBBS {
         string passwd = sharecode.GetCookieValue(sharecode.strPassWordCookieName);
         string yzm = sharecode.GetRndPassword(6);
         HttpContext.Current.Response.Cookies["login_yzm"].Value = yzm;
-        HttpContext.Current.Request.Cookies["login_yzm"].Expires = DateTime.Now.AddMinutes(20);
+        HttpContext.Current.Response.Cookies["login_yzm"].Expires = DateTime.Now.AddMinutes(20);
         L_loginInfo.Text = "<span name='welcome' id='welcome'>欢迎" + HttpUtility.HtmlEncode(s_user) + "访问DTable论坛, 如果您还没有注册,请点击<a href=\"../register/\" target=\"_blank\">这里</a></span><br>" +
                                     "<TABLE id=\"logintable\" border=0 width='100%' cellspacing='5'>" +
                                     "<form name='formlogin' target=\"loginframe\" method=\"post\" action=\"../register/userlogin.aspx?type=default\"><tr>" +

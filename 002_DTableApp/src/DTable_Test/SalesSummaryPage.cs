@@ -13,7 +13,6 @@ namespace DTable_App.DTable_Test
 	public class SalesSummaryPage : System.Web.UI.Page
 	{
 		protected dmenu.Dmenu Dmenu1;
-		protected dtable.dTable Dtable1;
 		protected dtable.dTable DTable1;
 
       

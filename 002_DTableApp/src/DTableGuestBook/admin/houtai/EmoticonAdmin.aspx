@@ -1,0 +1,13 @@
+<%@ Page language="c#" AutoEventWireup="false" Inherits="DTableGuestBook.admin.houtai.EmoticonAdmin" %>
+<%@ Register TagPrefix="dtable" Namespace="dtable" Assembly="dtable" %>
+<!DOCTYPE HTML PUBLIC "-//W3C//DTD HTML 4.0 Transitional//EN">
+<html>
+<head>
+<meta http-equiv="Content-Type" content="text/html; charset=gb2312">
+<title>表情管理</title>
+</head>
+<body>
+<h3>表情管理</h3>
+<dtable:dTable id="DTable1" runat="server" />
+</body>
+</html>

@@ -1,0 +1,12 @@
+<%@ Page language="c#" AutoEventWireup="false" Inherits="DTable_App.DTableGuestBook.show_add" %>
+<%@ Register TagPrefix="dtable" Namespace="dtable" Assembly="dtable" %>
+<!DOCTYPE HTML PUBLIC "-//W3C//DTD HTML 4.0 Transitional//EN">
+<html>
+<head>
+<meta http-equiv="Content-Type" content="text/html; charset=gb2312">
+<title>发表留言</title>
+</head>
+<body>
+<dtable:dTable id="DTable1" runat="server" />
+</body>
+</html>

@@ -1,0 +1,13 @@
+<%@ Page language="c#" AutoEventWireup="false" Inherits="DTable_App.admin.admin_photo" %>
+<%@ Register TagPrefix="dtable" Namespace="dtable" Assembly="dtable" %>
+<!DOCTYPE HTML PUBLIC "-//W3C//DTD HTML 4.0 Transitional//EN">
+<html>
+<head>
+<meta http-equiv="Content-Type" content="text/html; charset=gb2312">
+<title>在线相册记录管理</title>
+</head>
+<body>
+<h3>在线相册记录管理</h3>
+<dtable:dTable id="DTable1" runat="server" />
+</body>
+</html>

@@ -1,0 +1,71 @@
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace DTableTests;
+
+// A browser of the started site: its own cookies, forms posted the way the pages' encoding wants
+// (GB2312 in the main application, UTF-8 under /dtableguest and /mydtable).
+public class Site
+{
+	public static readonly string Base = Environment.GetEnvironmentVariable("BASE_URL") ?? "http://127.0.0.1:8080";
+	static readonly Encoding Gb2312;
+	static Site() { Encoding.RegisterProvider(CodePagesEncodingProvider.Instance); Gb2312 = Encoding.GetEncoding("gb2312"); }
+
+	readonly HttpClient client;
+	public readonly CookieContainer Cookies = new CookieContainer();
+	public HttpResponseMessage Last;
+
+	public Site()
+	{
+		client = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = true }) { BaseAddress = new Uri(Base) };
+	}
+
+	static Encoding For(string path) => path.StartsWith("/dtableguest") || path.StartsWith("/mydtable") ? Encoding.UTF8 : Gb2312;
+
+	// Percent-encodes a value the way a browser does on a page of that encoding.
+	public static string Enc(string path, string value) => HttpUtility(value, For(path));
+	static string HttpUtility(string value, Encoding e) => System.Web.HttpUtility.UrlEncode(value, e);
+
+	public string Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, path), path);
+
+	public byte[] GetBytes(string path)
+	{
+		Last = client.GetAsync(path).Result;
+		return Last.Content.ReadAsByteArrayAsync().Result;
+	}
+
+	public string Post(string path, params (string name, string value)[] fields)
+	{
+		string body = string.Join("&", fields.Select(f => Enc(path, f.name) + "=" + Enc(path, f.value)));
+		HttpRequestMessage req = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(body, Encoding.ASCII, "application/x-www-form-urlencoded") };
+		return Send(req, path);
+	}
+
+	// A multipart post, as the grid control's forms send; files are (field, file name, bytes).
+	public string PostFiles(string path, (string name, string value)[] fields, params (string name, string file, byte[] data)[] files)
+	{
+		MultipartFormDataContent content = new MultipartFormDataContent();
+		foreach (var f in fields)
+		{
+			ByteArrayContent c = new ByteArrayContent(For(path).GetBytes(f.value));
+			c.Headers.ContentDisposition = new System.Net.Http.Headers.ContentDispositionHeaderValue("form-data") { Name = "\"" + f.name + "\"" };
+			content.Add(c);
+		}
+		foreach (var f in files)
+			content.Add(new ByteArrayContent(f.data), f.name, f.file);
+		return Send(new HttpRequestMessage(HttpMethod.Post, path) { Content = content }, path);
+	}
+
+	string Send(HttpRequestMessage req, string path)
+	{
+		Last = client.SendAsync(req).Result;
+		string html = For(path).GetString(Last.Content.ReadAsByteArrayAsync().Result);
+		Assert.DoesNotContain("Application Exception", html);
+		Assert.DoesNotContain("Server Error in", html);
+		return html;
+	}
+
+	// The value of an attribute-free text, e.g. a captcha label's text.
+	public static string Find(string html, string pattern) => Regex.Match(html, pattern, RegexOptions.Singleline).Groups[1].Value;
+}
