@@ -1,6 +1,7 @@
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
+using Xunit;
 
 namespace DTableTests;
 
@@ -66,6 +67,20 @@ public class Site
 		return html;
 	}
 
-	// The value of an attribute-free text, e.g. a captcha label's text.
+	// The first group of the pattern's first match.
 	public static string Find(string html, string pattern) => Regex.Match(html, pattern, RegexOptions.Singleline).Groups[1].Value;
+
+	// The hidden inputs of a server form (view state), to post it back as a browser does.
+	public static (string, string)[] Hidden(string html) =>
+		Regex.Matches(html, "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
+			.Select(m => (m.Groups[1].Value, System.Net.WebUtility.HtmlDecode(m.Groups[2].Value))).ToArray();
+
+	// Signs in to the back office as a browser does: the captcha is read off the page.
+	public string AdminLogin(string user, string password, string captcha = null)
+	{
+		string html = Get("/admin/admin_login.aspx");
+		var fields = Hidden(html).ToList();
+		fields.AddRange(new[] { ("Admin_User", user), ("Admin_Pw", password), ("Admin_yzm", captcha ?? Find(html, "id=\"L_yzm\">([^<]*)")), ("Button1", "登录") });
+		return Post("/admin/admin_login.aspx", fields.ToArray());
+	}
 }

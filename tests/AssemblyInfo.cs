@@ -1,0 +1,2 @@
+// The tests share one site and its databases: run them one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
