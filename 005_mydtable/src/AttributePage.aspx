@@ -8,6 +8,7 @@
 <body>
 <h3>属性列表</h3>
 <p>可以按属性、属性说明和分类查询；点击行首展开属性说明，在列表上点右键打开菜单。</p>
+<input type="button" value="查询" onclick="showdtablesearchlay();">
 <dtable:dTable id="DTable1" runat="server" />
 </body>
 </html>

@@ -144,8 +144,8 @@ namespace dtable
 			object v = row[c];
 			string s = Text(v);
 			string[] f;
-			if (!fmts.TryGetValue(c, out f))
-				return cur.Contains(c) && !(v is DBNull) ? List_FormatCur_str + Convert.ToDecimal(v).ToString("N2") : s;
+			if (cur.Contains(c) && !(v is DBNull)) s = List_FormatCur_str + Convert.ToDecimal(v).ToString("N2");
+			if (!fmts.TryGetValue(c, out f)) return s;
 			switch (f[2].Trim())
 			{
 				case "boolean":

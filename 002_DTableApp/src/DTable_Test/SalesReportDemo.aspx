@@ -15,6 +15,7 @@
 <td valign="top">
 <h3>合计和隐藏的查询表单</h3>
 <p>销售额一列自动合计并显示 ￥ (autosum)；查询表单为隐藏的自动模式 (Search_Mode=3)，可以按产品和发货季度查询。</p>
+<input type="button" value="调出内置查询" onclick="showdtablesearchlay();">
 <dtable:dTable id="DTable1" runat="server" />
 </td>
 </tr>
