@@ -17,9 +17,10 @@ public class GridListTests
 		string page2 = site.Get("/DTable_Test/jd.aspx?DTable1_page=2");
 		Assert.DoesNotContain("三川实业有限公司", page2);
 		Assert.Equal(2, Regex.Matches(page2, "mviewid=").Count);
-		string employees = site.Get("/DTable_Test/EmployeeNameListPage.aspx?DTable1_page=2");
-		Assert.Contains("共13条记录 第2/2页", employees);
-		Assert.Contains(">张</a></td><td >颖</td>", employees);      // the oldest record is last
+		string first = site.Get("/DTable_Test/EmployeeNameListPage.aspx");
+		string last = site.Get("/DTable_Test/EmployeeNameListPage.aspx?DTable1_page=" + Site.Find(first, "第1/(\\d+)页"));
+		Assert.Contains(">张</a></td><td >颖</td>", last);      // the oldest record is last
+		Assert.DoesNotContain(">张</a></td><td >颖</td>", first);
 	}
 
 	[Fact]

@@ -22,7 +22,7 @@ public class Site
 		client = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = true }) { BaseAddress = new Uri(Base) };
 	}
 
-	static Encoding For(string path) => path.StartsWith("/dtableguest") || path.StartsWith("/mydtable") ? Encoding.UTF8 : Gb2312;
+	static Encoding For(string path) => path.StartsWith("/dtableguest") || path.StartsWith("/mydtable") || path.EndsWith(".html") ? Encoding.UTF8 : Gb2312;
 
 	// Percent-encodes a value the way a browser does on a page of that encoding.
 	public static string Enc(string path, string value) => HttpUtility(value, For(path));

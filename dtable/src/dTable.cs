@@ -251,6 +251,12 @@ namespace dtable
 			return Url("addnew", null, "meditid", null, "mviewid", null);
 		}
 
+		//Response.Redirect把"?..."当作目录下的地址，所以加上本页的路径
+		private void Redirect(string url)
+		{
+			Page.Response.Redirect(url.StartsWith("?") ? Page.Request.Path + url : url);
+		}
+
 		private static string Attr(string s) { return HttpUtility.HtmlAttributeEncode(s ?? ""); }
 		private static string Js(string s) { return (s ?? "").Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "").Replace("\n", "\\n"); }
 		private static string Text(object v) { return v == null || v is DBNull ? "" : v.ToString(); }
@@ -297,7 +303,7 @@ namespace dtable
 				msg = "删除失败:" + ex.Message;
 				return;
 			}
-			Page.Response.Redirect(Url(Key("del"), null));
+			Redirect(Url(Key("del"), null));
 		}
 
 		//输出数据库中的图片(imagefield)，只输出字段格式中指定的字段

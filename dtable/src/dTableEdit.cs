@@ -133,7 +133,7 @@ namespace dtable
 		//保存以后: 执行脚本，或者转到Edit_URL_AddEnd、furl或者列表
 		private void Finish(bool edit)
 		{
-			if (!edit && F("submitaddnext") != null) Page.Response.Redirect(Url("addnew", "true"));
+			if (!edit && F("submitaddnext") != null) Redirect(Url("addnew", "true"));
 			string script = edit ? Edit_UpdateFinish_Script : Edit_AddFinish_Script;
 			string url = edit ? "" : Edit_URL_AddEnd;
 			if (script == "" && Edit_OpenNewWindow != "") script = "if(opener)opener.location.reload();window.close();";
@@ -142,7 +142,7 @@ namespace dtable
 				finishScript = script + (url != "" ? "window.location.replace('" + Js(url) + "');" : "");
 				return;
 			}
-			Page.Response.Redirect(url != "" ? url : Q("furl") ?? ListUrl());
+			Redirect(url != "" ? url : Q("furl") ?? ListUrl());
 		}
 
 		private static string Folder(string f)

@@ -32,7 +32,7 @@ namespace DTable_App.DTable_Test
       }
 
       DTable1.ConnStr = DTable_Test.sharecode.DataconnectString;
-      DTable1.List_SQL = "select 雇员id,姓氏 + 名字 as 姓名,职务,尊称,出生日期,城市,分机,'images/minipicture/' + 照片 as 照片 from 雇员 order by 雇员id desc";
+      DTable1.List_SQL = "select 雇员id,姓氏 + 名字 as 姓名,职务,尊称,出生日期,城市,分机,照片 from 雇员 order by 雇员id desc";
       DTable1.TableName = "雇员";
       DTable1.Edit_EnableAdd = true;
       DTable1.Edit_EnableEdt = true;
@@ -42,7 +42,7 @@ namespace DTable_App.DTable_Test
       DTable1.List_Child = "select 订单id,订购日期,到货日期,运货费,货主名称,货主城市,货主地区,货主邮政编码,货主国家,雇员ID from 订单 where [雇员ID]|click.aspx?mid=|_blank";//子表定义，新的子表格式：select 字段列表 from 子表名 where [子表字段] | 子表链接地址[子表所要提取的字段序号][提取的地址代号] | 打开窗口方式
       DTable1.Edit_FieldFormat = "13||dbselectvalue|select 雇员id,姓氏 + 名字 as 姓名 from 雇员||||";
       DTable1.Edit_FieldList = "雇员ID,姓氏,名字,职务,尊称,出生日期,雇用日期,城市,地区,邮政编码,国家,家庭电话,分机,上级,照片,地址,备注";
-      DTable1.Show_SQL = "select 雇员id,姓氏 + 名字 as 姓名,职务,尊称,出生日期,雇用日期,地址,城市,地区,邮政编码,国家,家庭电话,分机,'images/' + 照片 as 照片,备注 from 雇员 where 雇员id=";
+      DTable1.Show_SQL = "select 雇员id,姓氏 + 名字 as 姓名,职务,尊称,出生日期,雇用日期,地址,城市,地区,邮政编码,国家,家庭电话,分机,照片,备注 from 雇员 where 雇员id=";
       DTable1.Show_FieldFormat = "13||urlimage|images/minipicture/|images/|||";
       DTable1.Edit_Miniature_Width = 50;//使得添加或编辑时上传的图片自动转化为指定尺寸的缩微图
       DTable1.Edit_Miniature_Height = 50;
