@@ -165,7 +165,9 @@ public class GridEditTests
 	[Fact]
 	public void RowEditAuthorisation()
 	{
-		var rows = Regex.Matches(site.Get("/DTable_Test/RowEditAuthDemo.aspx"), "<tr [^>]*onmouseover(?:(?!</tr>).)*</tr>");
+		string list = site.Get("/DTable_Test/RowEditAuthDemo.aspx");
+		for (int page = 2; page <= int.Parse(Site.Find(list, "第1/(\\d+)页")); page++) list += site.Get("/DTable_Test/RowEditAuthDemo.aspx?DTable1_page=" + page);
+		var rows = Regex.Matches(list, "<tr [^>]*onmouseover(?:(?!</tr>).)*</tr>");
 		Assert.NotEmpty(rows);
 		Assert.All(rows, r => Assert.Equal(r.Value.Contains("\">张</a>"), r.Value.Contains("meditid=")));
 		Assert.Contains(rows, r => r.Value.Contains("meditid="));

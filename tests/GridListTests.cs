@@ -60,9 +60,11 @@ public class GridListTests
 		Assert.Contains("<td>1</td>", site.Get("/DTable_Test/ColumnTypeDemo.aspx?type=number"));
 		Assert.Contains("<td><font color=red>2</font></td>", site.Get("/DTable_Test/ColumnTypeDemo.aspx?type=html"));
 		string cond = site.Get("/DTable_Test/ColumnTypeDemo.aspx?type=condition");
-		Assert.Matches("<td>来自首都</td>(?:(?!</tr>).)*<td >北京", cond);
-		Assert.Matches("<td>其它城市</td>(?:(?!</tr>).)*<td >成都", cond);
-		Assert.DoesNotMatch("<td>来自首都</td>(?:(?!</tr>).)*<td >成都", cond);
+		cond += site.Get("/DTable_Test/ColumnTypeDemo.aspx?type=condition&DTable1_page=" + Site.Find(cond, "第1/(\\d+)页"));
+		var rows = Regex.Matches(cond, "<tr [^>]*onmouseover(?:(?!</tr>).)*</tr>");
+		Assert.All(rows, r => Assert.Equal(r.Value.Contains("<td >北京</td>"), r.Value.Contains("<td>来自首都</td>")));
+		Assert.Contains(rows, r => r.Value.Contains("<td>其它城市</td>"));
+		Assert.Contains(rows, r => r.Value.Contains("<td>来自首都</td>"));
 	}
 
 	[Fact]
