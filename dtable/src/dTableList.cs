@@ -309,9 +309,9 @@ namespace dtable
 					string cell = grid && Editable(grids, c) ? GridInput(i - first, c, row[c], grids.ContainsKey(c) ? grids[c] : null) : Cell(fmts, cur, row, c, key);
 					if (k == 0 && showUrl != "" && !grid) cell = "<a href=\"" + Attr(showUrl) + "\">" + cell + "</a>";
 					if (k == 0 && List_Child != "") cell = "<a href=\"javascript:dtablechild('" + Key("c" + i) + "')\">+</a> " + cell;
+					if (k == 0 && grid) cell += "<input type=hidden name=\"" + Key("gk" + (i - first)) + "\" value=\"" + Attr(key) + "\">";
 					sb.Append("<td " + (fmts.ContainsKey(c) ? fmts[c][1] : "") + ">" + cell + "</td>");
 				}
-				if (grid) sb.Append("<input type=hidden name=\"" + Key("gk" + (i - first)) + "\" value=\"" + Attr(key) + "\">");
 				if (List_BtnPos != 1) sb.Append(rowButtons);
 				sb.Append("</tr>");
 				if (List_Child != "") sb.Append("<tr id=\"" + Key("c" + i) + "\" style=\"display:none\"><td colspan=" + (cols.Count + 2) + ">" + ChildTable(key, sty[0]) + "</td></tr>");
