@@ -63,9 +63,9 @@ public class GridToolsTests
 	{
 		string list = site.Get("/DTable_Test/EmployeeChildTableDemo.aspx");
 		list = site.Get("/DTable_Test/EmployeeChildTableDemo.aspx?DTable1_page=" + Site.Find(list, "第1/(\\d+)页"));
-		string row = Site.Find(list, "(<tr id=\"DTable1_c\\d+\" style=\"display:none\">(?:(?!</table></td></tr>).)*)");
-		Assert.Contains("<td>订购日期</td>", row);
-		Assert.Matches("<a href=\"javascript:showchildclick\\('[^']+'\\)\" title=\"子表点击演示\">", row);
+		var rows = Regex.Matches(list, "<tr id=\"DTable1_c\\d+\" style=\"display:none\">(?:(?!</table></td></tr>).)*", RegexOptions.Singleline);
+		Assert.All(rows, r => Assert.Contains("<td>订购日期</td>", r.Value));
+		Assert.Contains(rows, r => Regex.IsMatch(r.Value, "<a href=\"javascript:showchildclick\\('[^']+'\\)\" title=\"子表点击演示\">"));
 		Assert.Contains("javascript:dtablechild('DTable1_c", list);
 		string both = site.Get("/DTable_Test/EmployeeListStylePage.aspx?scbt=1");
 		Assert.Contains("colspan=3>个人信息</td>", both);
