@@ -25,7 +25,7 @@ namespace DTableGuestBook.admin.houtai
 			DTable1.Edit_FieldList="ly_id,标题,作者,表情 as 表情,内容,日期,电子邮件,ip,注销";  
 			// Formats are separated by "^" and each starts with a zero-based field index into
 			// Edit_FieldList, here 表情, 内容, 电子邮件 and 注销.
-			DTable1.Edit_FieldFormat="3||dbselectvalue|select bq_id,表情说明 from 留言表情 order by bq_id desc|||||^4||htmledit|./l_imge/||||||^6||email||||||^8||boolean|是|否||||";  
+			DTable1.Edit_FieldFormat="3||dbselectvalue|select 表情,表情说明 from 留言表情 order by bq_id desc|||||^4||htmledit|./l_imge/||||||^6||email||||||^8||boolean|是|否||||";  
 	
 			DTable1.Search_Mode=2; 
 			DTable1.Search="标题_dtablestring|标题|like"; 

@@ -22,7 +22,7 @@ namespace DTableGuestBook.admin.houtai
 			DTable1.ShowBtn_All=true;//完全开启添加编辑删除按钮
 			DTable1.Show_SQL="select a.ly_id,a.标题,a.作者,a.内容,a.电子邮件,a.日期,a.注销,a.ip from 留言板 a where a.ly_id=";
 			DTable1.Edit_FieldList="ly_id,标题,作者,表情 as 表情,内容,日期,电子邮件,ip,注销";
-			DTable1.Edit_FieldFormat="3||dbselectvalue|select bq_id,表情说明 from 留言表情 order by bq_id desc|||||^4||htmledit|./l_imge/||||||^6||email||||||^8||boolean|是|否||||";
+			DTable1.Edit_FieldFormat="3||dbselectvalue|select 表情,表情说明 from 留言表情 order by bq_id desc|||||^4||htmledit|./l_imge/||||||^6||email||||||^8||boolean|是|否||||";
 
 			DTable1.Search_Mode=2;
 			DTable1.Search="标题_dtablestring|标题|like";
