@@ -14,6 +14,10 @@ namespace dtable
 	//添加、编辑、保存和详细显示
 	public partial class dTable
 	{
+		//编辑格式的类型，其它的类型不认识，按字段的类型编辑
+		private static readonly List<string> EditTypes = new List<string> { "autovalue", "defaultvalue", "htmledit", "urlfile", "imagefield", "boolean", "email", "password",
+			"userid", "unique", "selectvalue", "dbselectvalue", "checkboxlist", "treemenu", "relatingmenu", "datetime" };
+
 		private string Restriction()
 		{
 			return Edit_Restriction.Trim() != "" ? " and (" + Edit_Restriction + ")" : "";
@@ -34,7 +38,7 @@ namespace dtable
 				string col = Fields[i][0], label = Fields[i][1];
 				Type ct = ColumnType(col);
 				string[] f = fmts.ContainsKey(i) ? fmts[i] : Slots("", 12);
-				string type = f[2].Trim() != "" ? f[2].Trim() : ct == typeof(byte[]) ? "imagefield" : "";
+				string type = EditTypes.Contains(f[2].Trim()) ? f[2].Trim() : ct == typeof(byte[]) ? "imagefield" : "";
 				string v = F("field" + i);
 				object value = v;
 				switch (type)
@@ -231,7 +235,7 @@ namespace dtable
 			for (int i = 1; i < Fields.Count; i++)
 			{
 				string[] f = fmts.ContainsKey(i) ? fmts[i] : Slots("", 12);
-				string type = f[2].Trim();
+				string type = EditTypes.Contains(f[2].Trim()) ? f[2].Trim() : "";
 				Type ct = ColumnType(Fields[i][0]);
 				object v = posted ? F("field" + i) : rec != null ? rec[i] : type == "defaultvalue" ? f[3] : null;
 				string s = v is DateTime ? ((DateTime)v).ToString("yyyy-MM-dd HH:mm:ss") : Text(v);
