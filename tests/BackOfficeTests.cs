@@ -52,7 +52,7 @@ public class BackOfficeTests
 		AddEditDelete("/admin/admin_photo.aspx", "field1", new[] { ("field3", "lake.png"), ("field4", "1"), ("field6", "dtuser1") });
 		AddEditDelete("/admin/admin_photo_kind.aspx", "field1", new[] { ("field5", "dtuser1") });
 		AddEditDelete("/admin/admin_Photo_info.aspx", "field2", new[] { ("field1", "1"), ("field3", "过客") });
-		Assert.Contains("<td >dtadmin</td>", site.Get("/admin/___admin_user_EDT.aspx"));    // the sign-in log
+		Assert.Contains(">dtadmin</a></td>", site.Get("/admin/___admin_user_EDT.aspx"));    // the sign-in log
 	}
 
 	[Fact]
