@@ -62,8 +62,18 @@ http {
 		absolute_redirect off;
 		root $ROOT/002_DTableApp/src;
 		location / {
-			include /etc/nginx/fastcgi_params;
-			fastcgi_param HTTP_HOST \$http_host;
+			fastcgi_param QUERY_STRING \$query_string;
+			fastcgi_param REQUEST_METHOD \$request_method;
+			fastcgi_param CONTENT_TYPE \$content_type;
+			fastcgi_param CONTENT_LENGTH \$content_length;
+			fastcgi_param SCRIPT_NAME \$fastcgi_script_name;
+			fastcgi_param REQUEST_URI \$request_uri;
+			fastcgi_param DOCUMENT_ROOT \$document_root;
+			fastcgi_param SERVER_PROTOCOL \$server_protocol;
+			fastcgi_param REMOTE_ADDR \$remote_addr;
+			fastcgi_param SERVER_ADDR \$server_addr;
+			fastcgi_param SERVER_PORT \$server_port;
+			fastcgi_param SERVER_NAME \$server_name;
 			fastcgi_param PATH_INFO "";
 			fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
 			fastcgi_pass 127.0.0.1:$FCGI_PORT;
@@ -86,7 +96,9 @@ EOF
 
 stop_web() {
 	[ -f "$RUN/nginx.pid" ] && nginx -c "$RUN/nginx.conf" -s stop 2>/dev/null || true
-	[ -f "$RUN/fastcgi.pid" ] && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null || true
+	if [ -f "$RUN/fastcgi.pid" ] && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null; then
+		for i in $(seq 20); do kill -0 "$(cat "$RUN/fastcgi.pid")" 2>/dev/null || break; sleep 0.5; done
+	fi
 	rm -f "$RUN/nginx.pid" "$RUN/fastcgi.pid"
 }
 

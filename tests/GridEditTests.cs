@@ -115,9 +115,11 @@ public class GridEditTests
 	[Fact]
 	public void LinkedListsTreeRichTextAndAutomaticDate()
 	{
-		int teams = Regex.Matches(site.Get("/DTable_Test/TeamRosterPage.aspx"), ">西城雄鹰队</a>").Count;
+		int teams = int.Parse(Site.Find(site.Get("/DTable_Test/TeamRosterPage.aspx"), "共(\\d+)条记录"));
 		site.PostFiles("/DTable_Test/TeamRosterPage.aspx?addnew=true", new[] { ("field1", "西城雄鹰队"), Submit });
-		Assert.Equal(teams + 1, Regex.Matches(site.Get("/DTable_Test/TeamRosterPage.aspx"), ">西城雄鹰队</a>").Count);
+		string last = site.Get("/DTable_Test/TeamRosterPage.aspx?DTable1_page=99");
+		Assert.Equal(teams + 1, int.Parse(Site.Find(last, "共(\\d+)条记录")));
+		Assert.EndsWith(">西城雄鹰队", Regex.Matches(last, "mviewid=\\d+\">([^<]+)").Last().Value);
 
 		Assert.Contains(">├──华北销售区</option>", site.Get("/DTable_Test/bmcs.aspx?addnew=true"));
 		site.PostFiles("/DTable_Test/bmcs.aspx?addnew=true", new[] { ("field1", "部门" + Stamp), ("field2", "4"), Submit });

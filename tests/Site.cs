@@ -39,7 +39,9 @@ public class Site
 	public string Post(string path, params (string name, string value)[] fields)
 	{
 		string body = string.Join("&", fields.Select(f => Enc(path, f.name) + "=" + Enc(path, f.value)));
-		HttpRequestMessage req = new HttpRequestMessage(HttpMethod.Post, path) { Content = new StringContent(body, Encoding.ASCII, "application/x-www-form-urlencoded") };
+		ByteArrayContent content = new ByteArrayContent(Encoding.ASCII.GetBytes(body));
+		content.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue("application/x-www-form-urlencoded");
+		HttpRequestMessage req = new HttpRequestMessage(HttpMethod.Post, path) { Content = content };
 		return Send(req, path);
 	}
 
