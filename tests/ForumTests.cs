@@ -7,8 +7,6 @@ namespace DTableTests;
 public class ForumTests
 {
 	readonly Site site = new Site();
-	static readonly string Stamp = DateTime.Now.Ticks.ToString().Substring(10);
-	static readonly (string, string) Submit = ("submitaddnew", "提交");
 
 	// The forum pages' sign-in box posts into a hidden frame.
 	public static string SignIn(Site site, string user, string password) =>
@@ -17,10 +15,10 @@ public class ForumTests
 	[Fact]
 	public void RegisterSignInAndEditProfile()
 	{
-		string user = "member" + Stamp;
-		string done = site.PostFiles("/register/reg.aspx?addnew=true", new[] { ("field1", user), ("field2", "secret1"), ("field3", "1"), ("field4", user + "@example.cn"), Submit });
+		string user = "member" + Site.Stamp;
+		string done = site.PostFiles("/register/reg.aspx?addnew=true", new[] { ("field1", user), ("field2", "secret1"), ("field3", "1"), ("field4", user + "@example.cn"), Site.Submit });
 		Assert.Contains("parent.document.location.replace('login.aspx?userid=" + user + "')", done);
-		Assert.Contains("已经存在", site.PostFiles("/register/reg.aspx?addnew=true", new[] { ("field1", user), ("field2", "secret1"), Submit }));
+		Assert.Contains("已经存在", site.PostFiles("/register/reg.aspx?addnew=true", new[] { ("field1", user), ("field2", "secret1"), Site.Submit }));
 
 		string page = site.Get("/register/login.aspx?userid=" + user);
 		Assert.Contains("value=\"" + user + "\"", page);
@@ -32,8 +30,8 @@ public class ForumTests
 		string profile = site.Get("/register/usermg1.aspx");
 		Assert.Contains("usermg.aspx?meditid=", site.Last.RequestMessage.RequestUri.ToString());
 		Assert.Contains("value=\"" + user + "@example.cn\"", profile);
-		site.PostFiles(site.Last.RequestMessage.RequestUri.PathAndQuery, new[] { ("field1", user), ("field4", "new" + Stamp + "@example.cn"), ("field8", "13900000000"), Submit });
-		Assert.Contains("value=\"new" + Stamp + "@example.cn\"", site.Get("/register/usermg1.aspx"));
+		site.PostFiles(site.Last.RequestMessage.RequestUri.PathAndQuery, new[] { ("field1", user), ("field4", "new" + Site.Stamp + "@example.cn"), ("field8", "13900000000"), Site.Submit });
+		Assert.Contains("value=\"new" + Site.Stamp + "@example.cn\"", site.Get("/register/usermg1.aspx"));
 	}
 
 	[Fact]
@@ -70,8 +68,8 @@ public class ForumTests
 		int before = int.Parse(score(site));
 		string form = site.Get("/DTableBBS/add.aspx?addnew=true&DTable_b=1");
 		Assert.Contains("name=field5 id=field5 value=\"dtuser1\"", form);
-		string title = "新主题" + Stamp;
-		site.PostFiles("/DTableBBS/add.aspx?addnew=true&DTable_b=1", new[] { ("field1", title), ("field2", "<p>内容" + Stamp + "</p>"), ("field5", "dtuser1"), Submit });
+		string title = "新主题" + Site.Stamp;
+		site.PostFiles("/DTableBBS/add.aspx?addnew=true&DTable_b=1", new[] { ("field1", title), ("field2", "<p>内容" + Site.Stamp + "</p>"), ("field5", "dtuser1"), Site.Submit });
 		Assert.EndsWith("/DTableBBS/list.aspx", site.Last.RequestMessage.RequestUri.AbsolutePath);
 		string board = site.Get("/DTableBBS/list.aspx?DTable_b=1");
 		string id = Site.Find(board, "rMviewid=(\\d+)\"><span title=\"[^\"]*\">" + title);
@@ -81,10 +79,10 @@ public class ForumTests
 		string url = "/DTableBBS/show.aspx?keyword=&addnew=true&rMviewid=" + id;
 		string thread = site.Get(url);
 		int read = int.Parse(Site.Find(thread, "id=\"L_read\">(\\d+)<"));
-		Assert.Contains("内容" + Stamp, thread);
-		site.PostFiles(url, new[] { ("field1", "回复" + Stamp), ("field2", "我的回复" + Stamp), ("field5", "dtuser1"), ("field6", "127.0.0.1"), ("field7", id), ("field8", "1"), Submit });
+		Assert.Contains("内容" + Site.Stamp, thread);
+		site.PostFiles(url, new[] { ("field1", "回复" + Site.Stamp), ("field2", "我的回复" + Site.Stamp), ("field5", "dtuser1"), ("field6", "127.0.0.1"), ("field7", id), ("field8", "1"), Site.Submit });
 		thread = site.Get(url);
-		Assert.Contains("我的回复" + Stamp, thread);
+		Assert.Contains("我的回复" + Site.Stamp, thread);
 		Assert.Contains("第1楼", thread);
 		Assert.True(int.Parse(Site.Find(thread, "id=\"L_read\">(\\d+)<")) > read);
 	}
@@ -94,8 +92,8 @@ public class ForumTests
 	{
 		Site member = new Site();
 		SignIn(member, "dtuser1", "dtuser1pw");
-		member.PostFiles("/DTableBBS/add.aspx?addnew=true&DTable_b=1", new[] { ("field1", "管理" + Stamp), ("field2", "待编辑"), ("field5", "dtuser1"), Submit });
-		string id = Site.Find(member.Get("/DTableBBS/list.aspx?DTable_b=1"), "rMviewid=(\\d+)\"><span title=\"[^\"]*\">管理" + Stamp);
+		member.PostFiles("/DTableBBS/add.aspx?addnew=true&DTable_b=1", new[] { ("field1", "管理" + Site.Stamp), ("field2", "待编辑"), ("field5", "dtuser1"), Site.Submit });
+		string id = Site.Find(member.Get("/DTableBBS/list.aspx?DTable_b=1"), "rMviewid=(\\d+)\"><span title=\"[^\"]*\">管理" + Site.Stamp);
 		Assert.DoesNotContain("管理选项", member.Get("/DTableBBS/show.aspx?addnew=true&rMviewid=" + id));
 		Assert.Contains("您没有权限进行管理", member.Get("/DTableBBS/update.aspx?b=1&id=" + id + "&op=zd"));
 
@@ -108,15 +106,15 @@ public class ForumTests
 
 		string edit = "/DTableBBS/update.aspx?meditid=" + id + "&b=1&id=" + id + "&op=edt";
 		Assert.Contains("待编辑", site.Get(edit));
-		Assert.Contains("更新帖子成功", site.PostFiles(edit, new[] { ("field1", "已编辑" + Stamp), Submit }));
-		Assert.Contains("已编辑" + Stamp, site.Get("/DTableBBS/show.aspx?addnew=true&rMviewid=" + id));
+		Assert.Contains("更新帖子成功", site.PostFiles(edit, new[] { ("field1", "已编辑" + Site.Stamp), Site.Submit }));
+		Assert.Contains("已编辑" + Site.Stamp, site.Get("/DTableBBS/show.aspx?addnew=true&rMviewid=" + id));
 
 		string notice = "/DTableBBS/update.aspx?b=1&id=" + id + "&op=gg&addnew=true";
 		string form = site.Get(notice);
 		(string, string) Field(int n) => ("field" + n, System.Net.WebUtility.HtmlDecode(Site.Find(form, "name=field" + n + " id=field" + n + " value=\"([^\"]*)\"")));
-		Assert.Contains("发布公告成功", site.PostFiles(notice, new[] { ("field1", "公告" + Stamp), Field(2), Field(3), ("field4", "公告内容" + Stamp), Field(5), Field(6), Submit }));
-		string info = Site.Find(site.Get("/DTableBBS/list.aspx?DTable_b=1"), "<a href=showinfo.aspx\\?id=(\\d+)>公告" + Stamp);
-		Assert.Contains("公告内容" + Stamp, site.Get("/DTableBBS/showinfo.aspx?id=" + info));
+		Assert.Contains("发布公告成功", site.PostFiles(notice, new[] { ("field1", "公告" + Site.Stamp), Field(2), Field(3), ("field4", "公告内容" + Site.Stamp), Field(5), Field(6), Site.Submit }));
+		string info = Site.Find(site.Get("/DTableBBS/list.aspx?DTable_b=1"), "<a href=showinfo.aspx\\?id=(\\d+)>公告" + Site.Stamp);
+		Assert.Contains("公告内容" + Site.Stamp, site.Get("/DTableBBS/showinfo.aspx?id=" + info));
 
 		Assert.Contains("删除帖子操作成功", site.Get("/DTableBBS/update.aspx?b=1&id=" + id + "&op=delete"));
 		Assert.DoesNotContain("rMviewid=" + id + "\"", site.Get("/DTableBBS/list.aspx?DTable_b=1"));

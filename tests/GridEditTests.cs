@@ -7,7 +7,6 @@ namespace DTableTests;
 public class GridEditTests
 {
 	readonly Site site = new Site();
-	static readonly string Stamp = DateTime.Now.Ticks.ToString().Substring(10);
 
 	// An uncompressed (stored deflate) PNG of a grey picture.
 	public static byte[] Encode(int width, int height)
@@ -47,7 +46,7 @@ public class GridEditTests
 	[Fact]
 	public void AddEditAndDeleteAnEmployee()
 	{
-		string name = "员工" + Stamp;
+		string name = "员工" + Site.Stamp;
 		site.PostFiles("/DTable_Test/ae001.aspx?addnew=true", new[] { ("field1", "测"), ("field2", name), ("field3", "实习生"), ("field7", "北京"), ("submitaddnew", "提交") });
 		string list = site.Get("/DTable_Test/ae001.aspx");
 		string id = Site.Find(list, "mviewid=(\\d+)\">测</a></td><td >" + name + "<");
@@ -70,9 +69,9 @@ public class GridEditTests
 		string taken = site.PostFiles("/DTable_Test/ae005.aspx?addnew=true", new[] { ("field1", "zhangsan"), ("field2", "x"), ("submitaddnew", "提交") });
 		Assert.Contains("[zhangsan]已经存在", taken);
 		Assert.Contains("name=field1 id=field1 value=\"zhangsan\"", taken);
-		string mail = site.PostFiles("/DTable_Test/SearchEditFieldsDemo.aspx?addnew=true", new[] { ("field1", "mail" + Stamp), ("field2", "secret99"), ("field7", "not-an-address"), ("submitaddnew", "提交") });
+		string mail = site.PostFiles("/DTable_Test/SearchEditFieldsDemo.aspx?addnew=true", new[] { ("field1", "mail" + Site.Stamp), ("field2", "secret99"), ("field7", "not-an-address"), ("submitaddnew", "提交") });
 		Assert.Contains("不是合法的电子邮件地址", mail);
-		string password = site.PostFiles("/DTable_Test/SearchEditFieldsDemo.aspx?addnew=true", new[] { ("field1", "pw" + Stamp), ("field2", "abc"), ("submitaddnew", "提交") });
+		string password = site.PostFiles("/DTable_Test/SearchEditFieldsDemo.aspx?addnew=true", new[] { ("field1", "pw" + Site.Stamp), ("field2", "abc"), ("submitaddnew", "提交") });
 		Assert.Contains("的长度应在6到15个字符之间", password);
 		Assert.Equal(count, Site.Find(site.Get("/DTable_Test/ae005.aspx"), "共(\\d+)条记录"));
 	}
@@ -80,16 +79,16 @@ public class GridEditTests
 	[Fact]
 	public void UploadsIntoFileAndBinaryColumns()
 	{
-		string file = "dtabletest" + Stamp + ".png";
-		site.PostFiles("/DTable_Test/ae002.aspx?addnew=true", new[] { ("field1", "上传" + Stamp), ("submitaddnew", "提交") }, ("field5", file, Encode(300, 200)));
+		string file = "dtabletest" + Site.Stamp + ".png";
+		site.PostFiles("/DTable_Test/ae002.aspx?addnew=true", new[] { ("field1", "上传" + Site.Stamp), ("submitaddnew", "提交") }, ("field5", file, Encode(300, 200)));
 		Assert.Contains("userfile/mini/" + file, site.Get("/DTable_Test/ae002.aspx"));
 		Assert.Equal(300, PngWidth(site.GetBytes("/DTable_Test/userfile/" + file)));
 		Assert.Equal(100, PngWidth(site.GetBytes("/DTable_Test/userfile/mini/" + file)));
 
 		byte[] picture = Encode(7, 5);
-		site.PostFiles("/DTable_Test/ImageFieldDemo.aspx?addnew=true", new[] { ("field1", "近照" + Stamp), ("submitaddnew", "提交") }, ("field2", "face.png", picture));
+		site.PostFiles("/DTable_Test/ImageFieldDemo.aspx?addnew=true", new[] { ("field1", "近照" + Site.Stamp), ("submitaddnew", "提交") }, ("field2", "face.png", picture));
 		string list = site.Get("/DTable_Test/ImageFieldDemo.aspx");
-		string row = Site.Find(list, "(<tr(?:(?!</tr>).)*近照" + Stamp + "(?:(?!</tr>).)*</tr>)");
+		string row = Site.Find(list, "(<tr(?:(?!</tr>).)*近照" + Site.Stamp + "(?:(?!</tr>).)*</tr>)");
 		string src = Site.Find(row, "<img src=\"(\\?DTable1_img=[^\"]+)\"").Replace("&amp;", "&");
 		Assert.Equal(picture, site.GetBytes("/DTable_Test/ImageFieldDemo.aspx" + src));
 	}
@@ -99,43 +98,42 @@ public class GridEditTests
 	{
 		// fixed list
 		Assert.Contains("<option value=\"女士\">女士</option>", site.Get("/DTable_Test/ae003.aspx?addnew=true"));
-		site.PostFiles("/DTable_Test/ae003.aspx?addnew=true", new[] { ("field1", "选"), ("field2", "列表" + Stamp), ("field4", "女士"), ("submitaddnew", "提交") });
-		Assert.Matches("列表" + Stamp + "</td><td >[^<]*</td><td >女士</td>", site.Get("/DTable_Test/ae003.aspx"));
+		site.PostFiles("/DTable_Test/ae003.aspx?addnew=true", new[] { ("field1", "选"), ("field2", "列表" + Site.Stamp), ("field4", "女士"), ("submitaddnew", "提交") });
+		Assert.Matches("列表" + Site.Stamp + "</td><td >[^<]*</td><td >女士</td>", site.Get("/DTable_Test/ae003.aspx"));
 		// list from the database, narrowed by its search
 		string narrowed = site.PostFiles("/DTable_Test/ae004.aspx?addnew=true", new[] { ("field5_kw", "张"), ("dt_filter", "筛选") });
 		Assert.Contains(">张</option>", narrowed);
 		Assert.DoesNotContain(">王</option>", narrowed);
 		string boss = Site.Find(narrowed, "<option value=\"(\\d+)\"[^>]*>张</option>");
-		site.PostFiles("/DTable_Test/ae004.aspx?addnew=true", new[] { ("field1", "上"), ("field2", "级" + Stamp), ("field5", boss), ("submitaddnew", "提交") });
-		Assert.Matches("级" + Stamp + "</td>(<td >[^<]*</td>){2}<td >" + boss + "</td>", site.Get("/DTable_Test/ae004.aspx"));
+		site.PostFiles("/DTable_Test/ae004.aspx?addnew=true", new[] { ("field1", "上"), ("field2", "级" + Site.Stamp), ("field5", boss), ("submitaddnew", "提交") });
+		Assert.Matches("级" + Site.Stamp + "</td>(<td >[^<]*</td>){2}<td >" + boss + "</td>", site.Get("/DTable_Test/ae004.aspx"));
 	}
 
-	static readonly (string, string) Submit = ("submitaddnew", "提交");
 
 	[Fact]
 	public void LinkedListsTreeRichTextAndAutomaticDate()
 	{
 		int teams = int.Parse(Site.Find(site.Get("/DTable_Test/TeamRosterPage.aspx"), "共(\\d+)条记录"));
-		site.PostFiles("/DTable_Test/TeamRosterPage.aspx?addnew=true", new[] { ("field1", "西城雄鹰队"), Submit });
+		site.PostFiles("/DTable_Test/TeamRosterPage.aspx?addnew=true", new[] { ("field1", "西城雄鹰队"), Site.Submit });
 		string last = site.Get("/DTable_Test/TeamRosterPage.aspx?DTable1_page=99");
 		Assert.Equal(teams + 1, int.Parse(Site.Find(last, "共(\\d+)条记录")));
 		Assert.EndsWith(">西城雄鹰队", Regex.Matches(last, "mviewid=\\d+\">([^<]+)").Last().Value);
 
 		Assert.Contains(">├──华北销售区</option>", site.Get("/DTable_Test/bmcs.aspx?addnew=true"));
-		site.PostFiles("/DTable_Test/bmcs.aspx?addnew=true", new[] { ("field1", "部门" + Stamp), ("field2", "4"), Submit });
-		Assert.Contains(">部门" + Stamp + "</a></td><td >4</td>", site.Get("/DTable_Test/bmcs.aspx"));
+		site.PostFiles("/DTable_Test/bmcs.aspx?addnew=true", new[] { ("field1", "部门" + Site.Stamp), ("field2", "4"), Site.Submit });
+		Assert.Contains(">部门" + Site.Stamp + "</a></td><td >4</td>", site.Get("/DTable_Test/bmcs.aspx"));
 
-		string picture = "dtabletest" + Stamp + "r.png";
-		site.PostFiles("/DTable_Test/ae006.aspx?addnew=true", new[] { ("field1", "rt" + Stamp), ("field4", "<b>粗体" + Stamp + "</b>"), Submit }, ("field4_img", picture, Encode(4, 4)));
-		string id = Site.Find(site.Get("/DTable_Test/ae006.aspx"), "mviewid=(\\d+)\">rt" + Stamp + "<");
+		string picture = "dtabletest" + Site.Stamp + "r.png";
+		site.PostFiles("/DTable_Test/ae006.aspx?addnew=true", new[] { ("field1", "rt" + Site.Stamp), ("field4", "<b>粗体" + Site.Stamp + "</b>"), Site.Submit }, ("field4_img", picture, Encode(4, 4)));
+		string id = Site.Find(site.Get("/DTable_Test/ae006.aspx"), "mviewid=(\\d+)\">rt" + Site.Stamp + "<");
 		string detail = site.Get("/DTable_Test/ae006.aspx?mviewid=" + id);
-		Assert.Contains("<b>粗体" + Stamp + "</b><img src=\"htmlimg/" + picture + "\">", detail);
+		Assert.Contains("<b>粗体" + Site.Stamp + "</b><img src=\"htmlimg/" + picture + "\">", detail);
 		Assert.Equal(4, PngWidth(site.GetBytes("/DTable_Test/htmlimg/" + picture)));
 
 		string date = Site.Find(site.Get("/DTable_Test/ShipmentListPage.aspx?addnew=true"), "name=field2 id=field2 value=\"([^\"]+)\"");
 		Assert.StartsWith(DateTime.Now.ToString("yyyy/M/d"), date);
-		site.PostFiles("/DTable_Test/ShipmentListPage.aspx?addnew=true", new[] { ("field1", "货主" + Stamp), ("field2", date), ("field3", "10250"), Submit });
-		Assert.Matches(">货主" + Stamp + "</a></td><td >" + DateTime.Now.ToString("yyyy/M/d") + " ", site.Get("/DTable_Test/ShipmentListPage.aspx"));
+		site.PostFiles("/DTable_Test/ShipmentListPage.aspx?addnew=true", new[] { ("field1", "货主" + Site.Stamp), ("field2", date), ("field3", "10250"), Site.Submit });
+		Assert.Matches(">货主" + Site.Stamp + "</a></td><td >" + DateTime.Now.ToString("yyyy/M/d") + " ", site.Get("/DTable_Test/ShipmentListPage.aspx"));
 	}
 
 	[Fact]
@@ -144,14 +142,14 @@ public class GridEditTests
 		string form = site.Get("/DTable_Test/EmployeeProfileEditPage.aspx?addnew=true");
 		Assert.Contains("<b>个人资料</b>", form);
 		Assert.Contains("<input type=checkbox name=field14", form);
-		site.PostFiles("/DTable_Test/EmployeeProfileEditPage.aspx?addnew=true", new[] { ("field1", "tp" + Stamp), ("field2", "secret99"), ("field7", "tp@example.cn"), ("field14", "C#"), Submit });
-		Assert.Contains(">tp" + Stamp + "</a>", site.Get("/DTable_Test/EmployeeProfileEditPage.aspx"));
+		site.PostFiles("/DTable_Test/EmployeeProfileEditPage.aspx?addnew=true", new[] { ("field1", "tp" + Site.Stamp), ("field2", "secret99"), ("field7", "tp@example.cn"), ("field14", "C#"), Site.Submit });
+		Assert.Contains(">tp" + Site.Stamp + "</a>", site.Get("/DTable_Test/EmployeeProfileEditPage.aspx"));
 
 		string list = site.Get("/DTable_Test/EmployeeEditWindowPage.aspx");
 		Assert.Contains("window.open(this.href,'dtableedit','width=500,height=225,scrollbars=no", list);
 		string id = Site.Find(list, "\\?meditid=(\\d+)\"");
-		Assert.Contains("window.close()", site.PostFiles("/DTable_Test/EmployeeEditWindowPage.aspx?meditid=" + id, new[] { ("field3", "窗口" + Stamp), Submit }));
-		Assert.Contains("<td >窗口" + Stamp + "</td>", site.Get("/DTable_Test/EmployeeEditWindowPage.aspx"));
+		Assert.Contains("window.close()", site.PostFiles("/DTable_Test/EmployeeEditWindowPage.aspx?meditid=" + id, new[] { ("field3", "窗口" + Site.Stamp), Site.Submit }));
+		Assert.Contains("<td >窗口" + Site.Stamp + "</td>", site.Get("/DTable_Test/EmployeeEditWindowPage.aspx"));
 	}
 
 	[Fact]
@@ -159,8 +157,8 @@ public class GridEditTests
 	{
 		string form = site.Get("/DTable_Test/ae019.aspx?addnew=true");
 		string file = Site.Find(form, "name=field6 id=field6 value=\"([^\"]+)\"");
-		site.PostFiles("/DTable_Test/ae019.aspx?addnew=true", new[] { ("field1", "科技新闻"), ("field2", "新闻" + Stamp), ("field3", "记者"), ("field4", "<p>正文</p>"), ("field6", file), ("field7", DateTime.Now.ToString("yyyy-MM-dd")), ("field8", "新闻"), Submit });
-		Assert.Contains("<h2>新闻" + Stamp + "</h2>", site.Get("/DTable_Test/outhtml/" + file));
+		site.PostFiles("/DTable_Test/ae019.aspx?addnew=true", new[] { ("field1", "科技新闻"), ("field2", "新闻" + Site.Stamp), ("field3", "记者"), ("field4", "<p>正文</p>"), ("field6", file), ("field7", DateTime.Now.ToString("yyyy-MM-dd")), ("field8", "新闻"), Site.Submit });
+		Assert.Contains("<h2>新闻" + Site.Stamp + "</h2>", site.Get("/DTable_Test/outhtml/" + file));
 		Assert.Contains("href=\"outhtml/" + file + "\"", site.Get("/DTable_Test/ae019.aspx"));
 	}
 
@@ -179,12 +177,12 @@ public class GridEditTests
 	public void BackOfficePageAddsEditsAndDeletes()
 	{
 		site.AdminLogin("dtadmin", "dtadmin123");
-		site.PostFiles("/admin/admin_qxEDT.aspx?addnew=true", new[] { ("field1", "权限" + Stamp), Submit });
-		string id = Site.Find(site.Get("/admin/admin_qxEDT.aspx"), "mviewid=(\\d+)\">权限" + Stamp + "<");
+		site.PostFiles("/admin/admin_qxEDT.aspx?addnew=true", new[] { ("field1", "权限" + Site.Stamp), Site.Submit });
+		string id = Site.Find(site.Get("/admin/admin_qxEDT.aspx"), "mviewid=(\\d+)\">权限" + Site.Stamp + "<");
 		Assert.NotEqual("", id);
-		site.PostFiles("/admin/admin_qxEDT.aspx?meditid=" + id, new[] { ("field1", "改名" + Stamp), Submit });
-		Assert.Contains(">改名" + Stamp + "<", site.Get("/admin/admin_qxEDT.aspx"));
+		site.PostFiles("/admin/admin_qxEDT.aspx?meditid=" + id, new[] { ("field1", "改名" + Site.Stamp), Site.Submit });
+		Assert.Contains(">改名" + Site.Stamp + "<", site.Get("/admin/admin_qxEDT.aspx"));
 		site.Get("/admin/admin_qxEDT.aspx?DTable1_del=" + id);
-		Assert.DoesNotContain(">改名" + Stamp + "<", site.Get("/admin/admin_qxEDT.aspx"));
+		Assert.DoesNotContain(">改名" + Site.Stamp + "<", site.Get("/admin/admin_qxEDT.aspx"));
 	}
 }

@@ -7,8 +7,6 @@ namespace DTableTests;
 public class GuestBookTwoTests
 {
 	readonly Site site = new Site();
-	static readonly string Stamp = DateTime.Now.Ticks.ToString().Substring(10);
-	static readonly (string, string) Submit = ("submitaddnew", "提交");
 
 	[Fact]
 	public void ListPagesAndSearches()
@@ -30,10 +28,10 @@ public class GuestBookTwoTests
 	{
 		string form = site.Get("/dtableguest/html/show_add.aspx?addnew=true");
 		string face = Site.Find(form, "<option value=\"(\\d+)\">");
-		site.PostFiles("/dtableguest/html/show_add.aspx?addnew=true", new[] { ("field1", "留言" + Stamp), ("field2", "访客"), ("field3", face), ("field4", "<p>你好</p>"), ("field5", "12345678"), ("field6", "a@b.cn"), Submit });
+		site.PostFiles("/dtableguest/html/show_add.aspx?addnew=true", new[] { ("field1", "留言" + Site.Stamp), ("field2", "访客"), ("field3", face), ("field4", "<p>你好</p>"), ("field5", "12345678"), ("field6", "a@b.cn"), Site.Submit });
 		Assert.EndsWith("/dtableguest/html/show.aspx", site.Last.RequestMessage.RequestUri.AbsolutePath);
 		string list = site.Get("/dtableguest/html/show.aspx");
-		Assert.Contains("<TD width=431>留言" + Stamp + "</TD>", list);
+		Assert.Contains("<TD width=431>留言" + Site.Stamp + "</TD>", list);
 	}
 
 	[Fact]
@@ -49,23 +47,23 @@ public class GuestBookTwoTests
 	[Fact]
 	public void BackOfficeManagesMessagesEmoticonsAndAccounts()
 	{
-		site.PostFiles("/dtableguest/html/show_add.aspx?addnew=true", new[] { ("field1", "管理" + Stamp), ("field2", "访客"), ("field3", "1"), ("field4", "内容"), Submit });
+		site.PostFiles("/dtableguest/html/show_add.aspx?addnew=true", new[] { ("field1", "管理" + Site.Stamp), ("field2", "访客"), ("field3", "1"), ("field4", "内容"), Site.Submit });
 		string page = "/dtableguest/html/houtai/ly_gl.aspx";
-		string id = Site.Find(Site.Find(site.Get(page), "(<tr (?:(?!</tr>).)*>管理" + Stamp + "<(?:(?!</tr>).)*</tr>)"), "meditid=(\\d+)");
-		site.PostFiles(page + "?meditid=" + id, new[] { ("field1", "已改" + Stamp), ("field3", "2"), Submit });
-		Assert.Contains(">已改" + Stamp + "<", site.Get(page));
+		string id = Site.Find(Site.Find(site.Get(page), "(<tr (?:(?!</tr>).)*>管理" + Site.Stamp + "<(?:(?!</tr>).)*</tr>)"), "meditid=(\\d+)");
+		site.PostFiles(page + "?meditid=" + id, new[] { ("field1", "已改" + Site.Stamp), ("field3", "2"), Site.Submit });
+		Assert.Contains(">已改" + Site.Stamp + "<", site.Get(page));
 		site.Get(page + "?DTable1_del=" + id);
-		Assert.DoesNotContain("已改" + Stamp, site.Get("/dtableguest/html/show.aspx?DTable1_sf=0&DTable1_sk=" + Stamp));
+		Assert.DoesNotContain("已改" + Site.Stamp, site.Get("/dtableguest/html/show.aspx?DTable1_sf=0&DTable1_sk=" + Site.Stamp));
 
-		string file = "dtabletest" + Stamp + ".png";
-		site.PostFiles("/dtableguest/html/houtai/bq_gl.aspx?addnew=true", new[] { ("field2", "表情" + Stamp), Submit }, ("field1", file, GridEditTests.Encode(20, 20)));
+		string file = "dtabletest" + Site.Stamp + ".png";
+		site.PostFiles("/dtableguest/html/houtai/bq_gl.aspx?addnew=true", new[] { ("field2", "表情" + Site.Stamp), Site.Submit }, ("field1", file, GridEditTests.Encode(20, 20)));
 		Assert.Contains("<img src=\"./img/" + file + "\"", site.Get("/dtableguest/html/houtai/bq_gl.aspx"));
 		Assert.Equal(20, GridEditTests.PngWidth(site.GetBytes("/dtableguest/html/houtai/img/" + file)));
-		Assert.Contains(">表情" + Stamp + "</option>", site.Get("/dtableguest/html/show_add.aspx?addnew=true"));
+		Assert.Contains(">表情" + Site.Stamp + "</option>", site.Get("/dtableguest/html/show_add.aspx?addnew=true"));
 
-		string user = "gb" + Stamp.Substring(0, 6);
-		site.PostFiles("/dtableguest/html/houtai/password.aspx?addnew=true", new[] { ("field1", user), ("field2", "pw" + Stamp.Substring(0, 4)), Submit });
+		string user = "gb" + Site.Stamp.Substring(0, 6);
+		site.PostFiles("/dtableguest/html/houtai/password.aspx?addnew=true", new[] { ("field1", user), ("field2", "pw" + Site.Stamp.Substring(0, 4)), Site.Submit });
 		Assert.Contains(">" + user + "</a>", site.Get("/dtableguest/html/houtai/password.aspx"));
-		Assert.Contains("gl.htm", new Site().Post("/dtableguest/html/houtai/login_1.aspx", ("textuser", user), ("textpw", "pw" + Stamp.Substring(0, 4))));
+		Assert.Contains("gl.htm", new Site().Post("/dtableguest/html/houtai/login_1.aspx", ("textuser", user), ("textpw", "pw" + Site.Stamp.Substring(0, 4))));
 	}
 }

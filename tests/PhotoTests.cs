@@ -7,8 +7,6 @@ namespace DTableTests;
 public class PhotoTests
 {
 	readonly Site site = new Site();
-	static readonly string Stamp = DateTime.Now.Ticks.ToString().Substring(10);
-	static readonly (string, string) Submit = ("submitaddnew", "提交");
 
 	Site Member(string user, string password)
 	{
@@ -51,8 +49,8 @@ public class PhotoTests
 		Assert.Contains("[西湖晚霞]", found);
 		Assert.DoesNotContain("[黄山云海]", found);
 		int views = int.Parse(Site.Find(site.Get("/DTablePhoto/show.aspx?user=dtuser1&pid=1"), "id=\"L_dj\">(\\d+)次"));
-		string shown = site.Post("/DTablePhoto/show.aspx?user=dtuser1&pid=1", ("pl", "评论" + Stamp), ("thisimgid", "1"), ("Submitpl", "发表"));
-		Assert.Contains("评论" + Stamp, shown);
+		string shown = site.Post("/DTablePhoto/show.aspx?user=dtuser1&pid=1", ("pl", "评论" + Site.Stamp), ("thisimgid", "1"), ("Submitpl", "发表"));
+		Assert.Contains("评论" + Site.Stamp, shown);
 		Assert.Contains("[<strong>过客</strong>]", shown);
 		Assert.Contains("img_user/dtuser1/lake.png", shown);
 		Assert.Equal(views + 1, int.Parse(Site.Find(shown, "id=\"L_dj\">(\\d+)次")));
@@ -62,25 +60,25 @@ public class PhotoTests
 	public void CreateEditAndDeleteAlbumAndPhoto()
 	{
 		Site me = Member("dtuser2", "dtuser2pw");
-		string name = "相册" + Stamp;
-		Assert.Contains("添加相册完成", me.PostFiles("/DTablePhoto/add.aspx?addnew=true&type=xc&user=dtuser2", new[] { ("field1", name), ("field2", "说明"), ("field3", "1"), ("field5", "dtuser2"), Submit }));
+		string name = "相册" + Site.Stamp;
+		Assert.Contains("添加相册完成", me.PostFiles("/DTablePhoto/add.aspx?addnew=true&type=xc&user=dtuser2", new[] { ("field1", name), ("field2", "说明"), ("field3", "1"), ("field5", "dtuser2"), Site.Submit }));
 		string id = Site.Find(me.Get("/DTablePhoto/list.aspx?user=dtuser2"), "PID=(\\d+)&PName=" + name);
 		Assert.NotEqual("", id);
-		Assert.Contains("更新相册完成", me.PostFiles("/DTablePhoto/add.aspx?meditid=" + id + "&user=dtuser2&type=upxc&lb=" + id + "&pname=x", new[] { ("field1", name + "改"), ("field3", "1"), Submit }));
+		Assert.Contains("更新相册完成", me.PostFiles("/DTablePhoto/add.aspx?meditid=" + id + "&user=dtuser2&type=upxc&lb=" + id + "&pname=x", new[] { ("field1", name + "改"), ("field3", "1"), Site.Submit }));
 		Assert.Contains("PName=" + name + "改", me.Get("/DTablePhoto/list.aspx?user=dtuser2"));
 
-		string file = "dtabletest" + Stamp + ".png";
+		string file = "dtabletest" + Site.Stamp + ".png";
 		string upload = "/DTablePhoto/add.aspx?addnew=true&type=tp&user=dtuser2&lb=" + id + "&PID=" + id + "&PName=x";
 		Assert.Contains("name=field4 id=field4 value=\"" + id + "\"", me.Get(upload));
-		Assert.Contains("添加图片完成", me.PostFiles(upload, new[] { ("field1", "照片" + Stamp), ("field2", "说明"), ("field4", id), ("field5", "1"), ("field6", "1"), ("field8", "dtuser2"), Submit }, ("field3", file, GridEditTests.Encode(240, 120))));
+		Assert.Contains("添加图片完成", me.PostFiles(upload, new[] { ("field1", "照片" + Site.Stamp), ("field2", "说明"), ("field4", id), ("field5", "1"), ("field6", "1"), ("field8", "dtuser2"), Site.Submit }, ("field3", file, GridEditTests.Encode(240, 120))));
 		Assert.Equal(240, GridEditTests.PngWidth(me.GetBytes("/DTablePhoto/img_user/dtuser2/" + file)));
 		Assert.Equal(100, GridEditTests.PngWidth(me.GetBytes("/DTablePhoto/img_user/dtuser2/mini/" + file)));
 		string photos = me.Get("/DTablePhoto/ImgList.aspx?user=dtuser2&PID=" + id + "&PName=x");
 		string photo = Site.Find(photos, "show.aspx\\?user=dtuser2&PID=(\\d+)\"");
-		Assert.Contains("[照片" + Stamp + "]", photos);
+		Assert.Contains("[照片" + Site.Stamp + "]", photos);
 
-		Assert.Contains("更新图片完成", me.PostFiles("/DTablePhoto/add.aspx?type=update&meditid=" + photo + "&PName=x&user=dtuser2&lb=" + id, new[] { ("field1", "照片" + Stamp + "改"), ("field4", id), Submit }));
-		Assert.Contains("[照片" + Stamp + "改]", me.Get("/DTablePhoto/ImgList.aspx?user=dtuser2&PID=" + id + "&PName=x"));
+		Assert.Contains("更新图片完成", me.PostFiles("/DTablePhoto/add.aspx?type=update&meditid=" + photo + "&PName=x&user=dtuser2&lb=" + id, new[] { ("field1", "照片" + Site.Stamp + "改"), ("field4", id), Site.Submit }));
+		Assert.Contains("[照片" + Site.Stamp + "改]", me.Get("/DTablePhoto/ImgList.aspx?user=dtuser2&PID=" + id + "&PName=x"));
 		Assert.Contains("图片删除完成", me.Get("/DTablePhoto/add.aspx?type=del&delid=" + photo + "&PName=x&user=dtuser2&lb=" + id));
 		me.GetBytes("/DTablePhoto/img_user/dtuser2/" + file);
 		Assert.Equal(System.Net.HttpStatusCode.NotFound, me.Last.StatusCode);

@@ -13,6 +13,10 @@ public class Site
 	static readonly Encoding Gb2312;
 	static Site() { Encoding.RegisterProvider(CodePagesEncodingProvider.Instance); Gb2312 = Encoding.GetEncoding("gb2312"); }
 
+	// Marks the rows one test run writes; the grid forms' submit button.
+	public static readonly string Stamp = DateTime.Now.Ticks.ToString().Substring(10);
+	public static readonly (string, string) Submit = ("submitaddnew", "提交");
+
 	readonly HttpClient client;
 	public readonly CookieContainer Cookies = new CookieContainer();
 	public HttpResponseMessage Last;
