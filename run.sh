@@ -82,9 +82,12 @@ http {
 }
 EOF
 	mkdir -p "$RUN/tmp"
-	(cd "$RUN" && TMPDIR="$RUN/tmp" MONO_IOMAP=all nohup fastcgi-mono-server4 \
+	cd "$RUN"
+	TMPDIR="$RUN/tmp" MONO_IOMAP=all nohup fastcgi-mono-server4 \
 		"/applications=/:$ROOT/002_DTableApp/src,/dtableguest:$ROOT/004_dtableguest/src,/mydtable:$ROOT/005_mydtable/src" \
-		"/socket=tcp:127.0.0.1:$FCGI_PORT" >"$RUN/fastcgi.log" 2>&1 & echo $! >"$RUN/fastcgi.pid")
+		"/socket=tcp:127.0.0.1:$FCGI_PORT" >"$RUN/fastcgi.log" 2>&1 &
+	echo $! >"$RUN/fastcgi.pid"
+	cd "$ROOT"
 	nginx -c "$RUN/nginx.conf"
 	for i in $(seq 60); do
 		curl -sf -o /dev/null "http://127.0.0.1:$PORT/DTableBBS/default.aspx" && return 0

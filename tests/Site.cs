@@ -68,7 +68,7 @@ public class Site
 	{
 		Last = client.SendAsync(req).Result;
 		string html = For(path).GetString(Last.Content.ReadAsByteArrayAsync().Result);
-		Assert.DoesNotContain("Application Exception", html);
+		Assert.False(html.Contains("Application Exception"), path + ": " + Regex.Match(html, "exceptionMessage\">([^<]*)").Groups[1].Value + Regex.Match(html, "<div class=\"details\">([^<]*)").Groups[1].Value);
 		Assert.DoesNotContain("Server Error in", html);
 		return html;
 	}
