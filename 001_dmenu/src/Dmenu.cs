@@ -500,17 +500,17 @@ namespace dmenu
 					"{"+
 					"targetDiv.style.display='block';"+
 					"targetImg.src=eval('closeimg' + t_id);"+
-					"if (targetImg.loaded=='no')"+
+					"if (targetImg.getAttribute('loaded')=='no')"+
 					"{"+
-					"document.frames['hiddenframe'].location.replace('?parentid='+t_id + '&parentdi=' + b_id);"+
-					"targetImg.loaded='yes';"+
+					"document.getElementById('hiddenframe').contentWindow.location.replace('?parentid='+t_id + '&parentdi=' + b_id);"+
+					"targetImg.setAttribute('loaded','yes');"+
 					"}"+
 					"}"+
 					"else"+
 					"{"+
 					"targetDiv.style.display='none';"+
 					"targetImg.src=eval('openimg' + t_id);"+
-					"targetImg.loaded='yes';"+
+					"targetImg.setAttribute('loaded','yes');"+
 					"}"+
 					"}"+
 					"}"+
