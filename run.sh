@@ -61,23 +61,24 @@ http {
 		listen 127.0.0.1:$PORT;
 		absolute_redirect off;
 		root $ROOT/002_DTableApp/src;
-		location / {
-			fastcgi_param QUERY_STRING \$query_string;
-			fastcgi_param REQUEST_METHOD \$request_method;
-			fastcgi_param CONTENT_TYPE \$content_type;
-			fastcgi_param CONTENT_LENGTH \$content_length;
-			fastcgi_param SCRIPT_NAME \$fastcgi_script_name;
-			fastcgi_param REQUEST_URI \$request_uri;
-			fastcgi_param DOCUMENT_ROOT \$document_root;
-			fastcgi_param SERVER_PROTOCOL \$server_protocol;
-			fastcgi_param REMOTE_ADDR \$remote_addr;
-			fastcgi_param SERVER_ADDR \$server_addr;
-			fastcgi_param SERVER_PORT \$server_port;
-			fastcgi_param SERVER_NAME \$server_name;
-			fastcgi_param PATH_INFO "";
-			fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
-			fastcgi_pass 127.0.0.1:$FCGI_PORT;
-		}
+		fastcgi_param QUERY_STRING \$query_string;
+		fastcgi_param REQUEST_METHOD \$request_method;
+		fastcgi_param CONTENT_TYPE \$content_type;
+		fastcgi_param CONTENT_LENGTH \$content_length;
+		fastcgi_param SCRIPT_NAME \$fastcgi_script_name;
+		fastcgi_param REQUEST_URI \$request_uri;
+		fastcgi_param DOCUMENT_ROOT \$document_root;
+		fastcgi_param SERVER_PROTOCOL \$server_protocol;
+		fastcgi_param REMOTE_ADDR \$remote_addr;
+		fastcgi_param SERVER_ADDR \$server_addr;
+		fastcgi_param SERVER_PORT \$server_port;
+		fastcgi_param SERVER_NAME \$server_name;
+		fastcgi_param PATH_INFO "";
+		fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+		# Mono sends no charset with the pages: nginx adds the one their web.config gives.
+		location / { fastcgi_pass 127.0.0.1:$FCGI_PORT; }
+		location ~ ^/(dtableguest|mydtable)/.*\.aspx$ { charset utf-8; fastcgi_pass 127.0.0.1:$FCGI_PORT; }
+		location ~ \.aspx$ { charset gb2312; fastcgi_pass 127.0.0.1:$FCGI_PORT; }
 	}
 }
 EOF
