@@ -54,6 +54,8 @@ public class ForumTests
 		Assert.Contains("show.aspx?keyword=&amp;addnew=true&amp;rMviewid=", board);
 		string found = site.Get("/DTableBBS/list.aspx?DTable_b=1&DTable_BBS_kw=" + Site.Enc("/", "十分钟") + "&DTable_BBS_Se=" + Site.Enc("/", "主题"));
 		Assert.Single(Regex.Matches(found, "rMviewid=\\d+\">"));
+		string none = site.Get("/DTableBBS/list.aspx?DTable_b=1&DTable_BBS_kw=" + Site.Enc("/", "没有这样的帖子") + "&DTable_BBS_Se=" + Site.Enc("/", "模糊"));
+		Assert.Contains("共0条记录", none);
 		string best = site.Get("/DTableBBS/list.aspx?DTable_b=1&DTable_BBS_JH=true");
 		Assert.Contains("精华", best);
 		Assert.Single(Regex.Matches(best, "rMviewid=\\d+\">"));

@@ -131,6 +131,8 @@ namespace DTable_App.DTableBBS
 				DR.Close();
 				if(wherein.Length>0)
 					wherein=wherein.Substring(0,wherein.Length-1);
+				else
+					wherein="0";	//没有找到时列表为空
 			}
 			Cmd.Dispose();
 			Conn.Close();
