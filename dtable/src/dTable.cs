@@ -6,10 +6,8 @@ namespace dtable
 	using System.ComponentModel;
 	using System.Data;
 	using System.Data.SqlClient;
-	using System.IO;
 	using System.Text;
 	using System.Web;
-	using System.Web.Security;
 	using System.Web.UI;
 	using System.Web.UI.WebControls;
 

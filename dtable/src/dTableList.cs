@@ -446,7 +446,7 @@ namespace dtable
 			}
 			sb.Append(PageLink(e, pages, page));
 			if (Page_ViewMode == 3)
-				sb.Append(" 转到第<input size=3 onkeydown=\"if(event.keyCode==13)location.href='" + Attr(PageUrl(0)) + "'.replace('=0','='+this.value)\">页");
+				sb.Append(" 转到第<input size=3 onkeydown=\"if(event.keyCode==13)location.href='" + Attr(Url(Key("page"), "n")) + "'.replace('" + Key("page") + "=n','" + Key("page") + "='+this.value)\">页");
 			return sb.Append("</div>").ToString();
 		}
 
