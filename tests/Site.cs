@@ -29,8 +29,7 @@ public class Site
 	static Encoding For(string path) => path.StartsWith("/dtableguest") || path.StartsWith("/mydtable") || path.EndsWith(".html") ? Encoding.UTF8 : Gb2312;
 
 	// Percent-encodes a value the way a browser does on a page of that encoding.
-	public static string Enc(string path, string value) => HttpUtility(value, For(path));
-	static string HttpUtility(string value, Encoding e) => System.Web.HttpUtility.UrlEncode(value, e);
+	public static string Enc(string path, string value) => System.Web.HttpUtility.UrlEncode(value, For(path));
 
 	public string Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, path), path);
 

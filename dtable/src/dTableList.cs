@@ -260,6 +260,7 @@ namespace dtable
 			bool buttons = (CanEdit || CanDel) && !grid;
 			string[] auth = Slots(List_RowEditAuth, 2);
 			Dictionary<int, string[]> grids = ParseFormat(DataGrid_FieldFormat);
+			string[] dbl = List_DBClick.Split(new string[] { "@@" }, StringSplitOptions.None);
 			StringBuilder tr = new StringBuilder();
 			for (int i = first; i < last; i++)
 			{
@@ -291,7 +292,6 @@ namespace dtable
 				sb.Append("<tr " + ((i - first) % 2 == 0 ? sty[2] : sty[3]));
 				if (mouse[0] != "") sb.Append(" onmouseover=\"this.style.backgroundColor='" + mouse[0] + "'\" onmouseout=\"this.style.backgroundColor='" + mouse[1] + "'\"");
 				if (mouse[2] != "") sb.Append(" onclick=\"this.style.backgroundColor='" + mouse[2] + "'\"");
-				string[] dbl = List_DBClick.Split(new string[] { "@@" }, StringSplitOptions.None);
 				if (List_DBClick == "show" && showUrl != "") sb.Append(" ondblclick=\"location.href='" + Attr(showUrl) + "'\"");
 				else if (List_DBClick == "edit" && CanEdit) sb.Append(" ondblclick=\"location.href='" + Attr(editUrl) + "'\"");
 				else if (dbl.Length == 2) sb.Append(" ondblclick=\"" + dbl[0] + "('" + Attr(Js(ValueOf(row, dbl[1], 0))) + "')\"");
