@@ -55,7 +55,7 @@ create table DTable_User (
 	性别 boolean not null default false,
 	邮箱 varchar(100),
 	个人爱好 varchar(500),
-	头像 varchar(100),
+	头像 varchar(100) default 'face1.gif',
 	签名 text,
 	手机号码 varchar(20),
 	门派 varchar(50),

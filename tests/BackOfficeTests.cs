@@ -79,13 +79,15 @@ public class BackOfficeTests
 	public void GuestBookMessagesAndItsBackOffice()
 	{
 		string list = site.Get("/DTableGuestBook/GuestBookList.aspx");
-		Assert.Contains("<img src=\"img_face", list);
+		string emoticon = Site.Find(list, "<img src=\"(img_face/[^\"]+)\"");
+		site.GetBytes("/DTableGuestBook/" + emoticon);
+		Assert.Equal("image/gif", site.Last.Content.Headers.ContentType.MediaType);
 		string form = site.Get("/DTableGuestBook/show_add.aspx?addnew=true");
 		string face = Site.Find(form, "<option value=\"([^\"]+\\.gif)\"");
 		Assert.Contains("parent.location.reload();", site.PostFiles("/DTableGuestBook/show_add.aspx?addnew=true", new[] { ("field1", "留言" + Site.Stamp), ("field2", "游客"), ("field3", face), ("field4", "你好"), ("field5", "a@b.cn"), Site.Submit }));
 		list = site.Get("/DTableGuestBook/GuestBookList.aspx");
 		Assert.Contains("<strong>留言" + Site.Stamp + "</strong>", list);
-		Assert.Contains("img_face" + face, list);
+		Assert.Contains("img_face/" + face, list);
 
 		foreach (string admin in new[] { "GuestBookAdmin", "ly_gl" })
 		{
@@ -96,7 +98,7 @@ public class BackOfficeTests
 			site.PostFiles(page + "?meditid=" + id, new[] { ("field1", "留言" + Site.Stamp + "改"), ("field3", face), Site.Submit });
 			Assert.Contains(">留言" + Site.Stamp + "改<", site.Get(page));
 		}
-		Assert.Contains("img_face" + face, site.Get("/DTableGuestBook/GuestBookList.aspx"));
+		Assert.Contains("img_face/" + face, site.Get("/DTableGuestBook/GuestBookList.aspx"));
 		foreach (string admin in new[] { "EmoticonAdmin", "bq_gl" })
 		{
 			string page = "/DTableGuestBook/admin/houtai/" + admin + ".aspx";

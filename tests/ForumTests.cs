@@ -90,6 +90,39 @@ public class ForumTests
 	}
 
 	[Fact]
+	public void ReplyKeepsItsPictureAndFile()
+	{
+		SignIn(site, "dtuser1", "dtuser1pw");
+		string url = "/DTableBBS/show.aspx?keyword=&addnew=true&rMviewid=1";
+		site.Get(url);
+		string picture = "dtabletest" + Site.Stamp + ".png", file = "dtabletest" + Site.Stamp + ".txt";
+		site.PostFiles(url, new[] { ("field1", "附件" + Site.Stamp), ("field2", "附件回复"), ("field5", "dtuser1"), ("field6", "127.0.0.1"), ("field7", "1"), ("field8", "1"), Site.Submit },
+			("field3", picture, GridEditTests.Encode(5, 5)), ("field4", file, new byte[] { 65, 66 }));
+		string thread = site.Get(url);
+		Assert.Contains("<img src=img_up/" + picture + ">", thread);
+		Assert.Contains("<a href=file_up/" + file + " target=_blank>", thread);
+		Assert.Equal(5, GridEditTests.PngWidth(site.GetBytes("/DTableBBS/img_up/" + picture)));
+		Assert.Equal(new byte[] { 65, 66 }, site.GetBytes("/DTableBBS/file_up/" + file));
+	}
+
+	[Fact]
+	public void DeletedReplyLeavesTheCounts()
+	{
+		SignIn(site, "bbsmaster", "bbsmaster1");
+		site.PostFiles("/DTableBBS/add.aspx?addnew=true&DTable_b=1", new[] { ("field1", "计数" + Site.Stamp), ("field2", "内容"), ("field5", "bbsmaster"), Site.Submit });
+		string id = Site.Find(site.Get("/DTableBBS/list.aspx?DTable_b=1"), "rMviewid=(\\d+)\"><span title=\"[^\"]*\">计数" + Site.Stamp);
+		string url = "/DTableBBS/show.aspx?keyword=&addnew=true&rMviewid=" + id;
+		foreach (string reply in new[] { "留下", "删去" })
+			site.PostFiles(url, new[] { ("field1", reply + Site.Stamp), ("field2", reply), ("field5", "bbsmaster"), ("field6", "127.0.0.1"), ("field7", id), ("field8", "1"), Site.Submit });
+		string last = Site.Find(site.Get("/DTableBBS/default.aspx"), "rMviewid=" + id + "#(\\d+)\"");
+		Assert.NotEqual(id, last);                               // the arrow leads to the reply itself
+		Assert.Contains("<a name=" + last + ">", site.Get(url));
+		Assert.Contains("删除回复操作成功", site.Get("/DTableBBS/update.aspx?b=1&id=" + last + "&op=del"));
+		string row = Site.Find(site.Get("/DTableBBS/list.aspx?DTable_b=1"), "(rMviewid=" + id + "\">(?:(?!</tr>).)*</tr>)");
+		Assert.Matches("<td align=center>1/\\d+</td>", row);
+	}
+
+	[Fact]
 	public void ModeratorTools()
 	{
 		Site member = new Site();

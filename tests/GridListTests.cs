@@ -68,6 +68,16 @@ public class GridListTests
 	}
 
 	[Fact]
+	public void RowsAreNumberedUnlessSwitchedOff()
+	{
+		string title = site.Get("/DTable_Test/TemplateTitleDemo.aspx");
+		string row = Site.Find(title, "(<tr [^>]*onmouseover(?:(?!</tr>).)*</tr>)");
+		Assert.Equal(5, Regex.Matches(row, "<td").Count);        // under No.,姓氏,名字,职务,尊称
+		Assert.Contains("><td>1</td><td >", row);
+		Assert.Matches("<tr [^>]*><td>2</td>", site.Get("/DTable_Test/jd.aspx"));
+	}
+
+	[Fact]
 	public void RowTemplates()
 	{
 		string rows = site.Get("/DTable_Test/TemplateRowsDemo.aspx");

@@ -108,4 +108,12 @@ public class GridToolsTests
 		Assert.Contains("共1条记录", found);
 		Assert.Matches("<tr id=\"DTable1_c0\" style=\"display:none\">.*添加、修改和删除时操作的数据表名", found);
 	}
+
+	[Fact]
+	public void ChildRowOpensItsOrder()
+	{
+		string list = site.Get("/DTable_Test/EmployeeListStylePage.aspx?DTable1_page=2");
+		string order = Site.Find(list, "<a href=\"click.aspx\\?mid=(\\d+)\" target=_blank>");
+		Assert.Matches("订单id</td><td>" + order + "</td>", site.Get("/DTable_Test/click.aspx?mid=" + order));
+	}
 }

@@ -1,11 +1,13 @@
 namespace dtable
 {
 	using System;
+	using System.Collections;
 	using System.Collections.Generic;
 	using System.Collections.Specialized;
 	using System.ComponentModel;
 	using System.Data;
 	using System.Data.SqlClient;
+	using System.Reflection;
 	using System.Text;
 	using System.Web;
 	using System.Web.UI;
@@ -260,6 +262,27 @@ namespace dtable
 		private static string Text(object v) { return v == null || v is DBNull ? "" : v.ToString(); }
 
 		//////////////////// 处理 ////////////////////
+		//画表单时的设置保存在Session中，提交表单时在页面的Load之前恢复，就像服务器控件的视图状态
+		private string StateKey { get { return "dtable:" + Page.Request.Path + ":" + UniqueID; } }
+
+		protected override void OnInit(EventArgs e)
+		{
+			base.OnInit(e);
+			if (Context.Session == null || (F("submitaddnew") == null && F("submitaddnext") == null && F("dt_filter") == null)) return;
+			Hashtable state = Context.Session[StateKey] as Hashtable;
+			if (state != null)
+				foreach (DictionaryEntry d in state) typeof(dTable).GetProperty((string)d.Key).SetValue(this, d.Value, null);
+		}
+
+		private void SaveState()
+		{
+			if (Context.Session == null) return;
+			Hashtable state = new Hashtable();
+			foreach (PropertyInfo p in typeof(dTable).GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+				if (p.CanRead && p.CanWrite) state[p.Name] = p.GetValue(this, null);
+			Context.Session[StateKey] = state;
+		}
+
 		//在页面的Load之后处理请求：页面在Load中根据提交的值设置属性
 		protected override void OnPreRender(EventArgs e)
 		{
@@ -304,11 +327,11 @@ namespace dtable
 			Redirect(Url(Key("del"), null));
 		}
 
-		//输出数据库中的图片(imagefield)，只输出字段格式中指定的字段
+		//输出数据库中的图片(imagefield)，只输出字段格式中指定的字段和数据表的二进制字段
 		private void StreamImage()
 		{
 			string col = Q(Key("img"));
-			bool allowed = false;
+			bool allowed = ColumnType(col) == typeof(byte[]);
 			foreach (string format in new string[] { List_FieldFormat, Show_FieldFormat })
 				foreach (string[] f in ParseFormat(format).Values)
 					if (f[2] == "imagefield" && f[3] == col) allowed = true;

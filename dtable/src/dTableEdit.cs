@@ -214,6 +214,7 @@ namespace dtable
 		//添加(key为null)或编辑的表单，Edit_Templ设置时放入模板(@@fieldnameN@@,@@fieldvalueN@@,@@button@@)
 		private void RenderForm(HtmlTextWriter output, string key)
 		{
+			SaveState();
 			Dictionary<int, string[]> fmts = ParseFormat(Edit_FieldFormat);
 			bool posted = Page.Request.HttpMethod == "POST";
 			DataRow rec = null;
@@ -318,7 +319,7 @@ namespace dtable
 
 			string buttons = "<input type=submit name=submitaddnew id=submitaddnew value=\"提交\">"
 				+ (key == null && Edit_EnablePostAndAddNewButton ? " <input type=submit name=submitaddnext value=\"提交并添加下一条\">" : "")
-				+ " <input type=button value=\"返回\" onclick=\"location.href='" + Attr(Q("furl") ?? ListUrl()) + "'\">";
+				+ " <input type=button value=\"返回\" onclick=\"" + (Q("furl") == null && !List_Enable ? "history.back()" : "location.href='" + Attr(Q("furl") ?? ListUrl()) + "'") + "\">";	//没有列表时返回来的页面
 			StringBuilder sb = new StringBuilder("<form method=post enctype=\"multipart/form-data\" action=\"" + Attr(Page.Request.RawUrl) + "\" name=dtableform>" + hidden);
 			if (Edit_Templ != "")
 			{
@@ -366,7 +367,7 @@ namespace dtable
 		//详细显示: Show_SQL后加主键，否则Show_FieldList或数据表的字段
 		private void RenderShow(HtmlTextWriter output, string key)
 		{
-			DataTable dt = Show_SQL != "" ? Query(Show_SQL + "'" + key.Replace("'", "''") + "'")
+			DataTable dt = Show_SQL != "" ? Query(Show_SQL + "@key", "@key", key)
 				: Query("select " + (Show_FieldList.Trim() != "" ? Show_FieldList : "*") + " from " + TableName + " where " + KeyColumn + "=@key", "@key", key);
 			string links = "<a href=\"" + Attr(Url("mviewid", null)) + "\">返回列表</a>" + (CanEdit ? " " + EditLink(Url("mviewid", null, "meditid", key), "编辑") : "");
 			if (dt.Rows.Count == 0)

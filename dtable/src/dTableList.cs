@@ -145,6 +145,7 @@ namespace dtable
 			string s = Text(v);
 			string[] f;
 			if (cur.Contains(c) && !(v is DBNull)) s = List_FormatCur_str + Convert.ToDecimal(v).ToString("N2");
+			if (v is byte[] && !fmts.ContainsKey(c)) return "<img src=\"" + Attr(Url(Key("img"), row.Table.Columns[c].ColumnName, Key("key"), key)) + "\">";	//没有格式的二进制字段显示为图片
 			if (!fmts.TryGetValue(c, out f)) return s;
 			switch (f[2].Trim())
 			{
@@ -154,8 +155,8 @@ namespace dtable
 					return s == "1" || s.ToLower() == "true" ? labels[0] : labels[1];
 				case "urlimage":
 					if (s == "") return "";
-					string img = "<img src=\"" + Attr(f[3] + s) + "\" " + f[6] + " border=0>";
-					return f[4] == "" ? img : "<a href=\"" + Attr(f[4] + s) + "\"" + Target(f[5]) + ">" + img + "</a>";
+					string img = "<img src=\"" + Attr(Folder(f[3]) + s) + "\" " + f[6] + " border=0>";
+					return f[4] == "" ? img : "<a href=\"" + Attr(Folder(f[4]) + s) + "\"" + Target(f[5]) + ">" + img + "</a>";
 				case "imagefield":
 					if (v is DBNull) return "";
 					return "<img src=\"" + Attr(Url(Key("img"), f[3], Key("key"), key)) + "\" " + f[4] + ">";
@@ -233,7 +234,7 @@ namespace dtable
 			string[] sty = ListStyle();
 			string[] mouse = Slots(sty[4], 3);
 			string[] num = Slots(List_NumCol, 8);
-			string numType = num[0].Trim();
+			string numType = num[0].Trim() != "" ? num[0].Trim() : "number";	//默认显示序号，none为不显示
 			bool grid = List_StyNum == 22 && CanEdit;
 			int size = Page_Size > 0 ? Page_Size : 10;
 			int pages = Math.Max(1, (rows.Count + size - 1) / size);
@@ -303,11 +304,12 @@ namespace dtable
 				else if (numType == "radio") sb.Append("<td><input type=radio name=\"" + Key("radio") + "\" value=\"" + Attr(key) + "\"></td>");
 				else if (numType == "checkbox") sb.Append("<td><input type=checkbox name=\"" + Key("check") + "\" value=\"" + Attr(num[2] != "" ? ValueOf(row, num[2], 0) : key) + "\"></td>");
 				else if (numType == "condition") sb.Append("<td>" + (Test(ValueOf(row, num[2], 0), num[3], num[4]) ? num[5] : num[6]) + "</td>");
+				bool linked = false;
 				for (int k = 0; k < cols.Count; k++)
 				{
 					int c = cols[k];
 					string cell = grid && Editable(grids, c) ? GridInput(i - first, c, row[c], grids.ContainsKey(c) ? grids[c] : null) : Cell(fmts, cur, row, c, key);
-					if (k == 0 && showUrl != "" && !grid) cell = "<a href=\"" + Attr(showUrl) + "\">" + cell + "</a>";
+					if (!linked && showUrl != "" && !grid && cell != "" && cell.IndexOf("<a ") < 0) { cell = "<a href=\"" + Attr(showUrl) + "\">" + cell + "</a>"; linked = true; }	//详细显示的链接在第一个没有链接的列
 					if (k == 0 && List_Child != "") cell = "<a href=\"javascript:dtablechild('" + Key("c" + i) + "')\">+</a> " + cell;
 					if (k == 0 && grid) cell += "<input type=hidden name=\"" + Key("gk" + (i - first)) + "\" value=\"" + Attr(key) + "\">";
 					sb.Append("<td " + (fmts.ContainsKey(c) ? fmts[c][1] : "") + ">" + cell + "</td>");
@@ -360,7 +362,7 @@ namespace dtable
 				if (members.Count > 0) { groups.Add(members.ToArray()); if (captions.Count < groups.Count) captions.Add(""); }
 			}
 			string span = groups.Count > 0 ? " rowspan=2" : "";
-			StringBuilder h = new StringBuilder("<thead><tr " + style + (List_SettledTitle != "" ? " style='position:sticky;top:0'" : "") + ">");
+			StringBuilder h = new StringBuilder("<thead><tr " + style + (List_SettledTitle != "" ? " style='position:sticky;top:0;background:#FFFFFF'" : "") + ">");
 			StringBuilder h2 = new StringBuilder();
 			string buttons = (CanEdit || CanDel) && List_StyNum != 22 ? "<td" + span + ">操作</td>" : "";
 			if (List_BtnPos == 1) h.Append(buttons);
@@ -547,7 +549,7 @@ namespace dtable
 			}
 			r.Clear();
 			r.ContentType = o[1].ToLower().IndexOf("word") >= 0 ? "application/msword" : "application/vnd.ms-excel";
-			r.AppendHeader("Content-Disposition", (o[2] == "saveas" ? "attachment" : "inline") + ";filename=" + HttpUtility.UrlEncode(o[3], Encoding.UTF8));
+			r.AppendHeader("Content-Disposition", (o[2] == "saveas" ? "attachment" : "inline") + ";filename=" + Uri.EscapeDataString(o[3]));
 			r.Write(sb.Append("</table></body></html>").ToString());
 			r.End();
 		}

@@ -80,7 +80,7 @@ namespace DTable_App.DTableBBS {
                                       HttpUtility.HtmlEncode(odr.GetValue(2).ToString()) +
                                       "</td> " +
                                       "<td width=\"170\">日期：" + ThisDate + "" +
-                                      "<a href=\"show.aspx?addnew=true&rMviewid=" + postid + "#" + odr.GetValue(6) + "\"><img src=\"img_bbs/lastpost.gif\" width=\"11\" height=\"10\" border=\"0\"></a></td>" +
+                                      "<a href=\"show.aspx?addnew=true&rMviewid=" + postid + "#" + odr.GetValue(0) + "\"><img src=\"img_bbs/lastpost.gif\" width=\"11\" height=\"10\" border=\"0\"></a></td>" +
                                       "</tr> ");
         }
         if (sb1.Length < 10)

@@ -57,7 +57,7 @@ namespace DTable_App.DTablePhoto
             if (userid != "")
             {
                 cmd.CommandText = "select top 5 a.id,a.照片主题,a.说明,a.照片地址,a.点击率,a.发布时间,b.照片类别,b.所有人 from DTable_Photo a inner join DTable_Photo_Kind b "+
-                                    "on a.类别=b.id where (a.公开=1 or a.发布人=@user or ',' + a.允许用户 like '%,' + @user + ',%') order by a.点击率 desc";
+                                    "on a.类别=b.id where (a.公开=1 or a.发布人=@user or ',' + a.允许用户 + ',' like '%,' + @user + ',%') order by a.点击率 desc";
                 cmd.Parameters.AddWithValue("@user", userid);
             }
             else cmd.CommandText = "select top 5 a.id,a.照片主题,a.说明,a.照片地址,a.点击率,a.发布时间,b.照片类别,b.所有人 from DTable_Photo a inner join DTable_Photo_Kind b "+

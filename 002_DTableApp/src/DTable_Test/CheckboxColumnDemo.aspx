@@ -15,6 +15,7 @@
 <td valign="top">
 <h3>行首复选框</h3>
 <p>List_NumCol="checkbox||||||||" 在每一行前加一个复选框，可以选择多条记录。</p>
+<button onclick="Dcheckclick();">测试复选框钮选定的值</button>
 <dtable:dTable id="DTable1" runat="server" />
 </td>
 </tr>

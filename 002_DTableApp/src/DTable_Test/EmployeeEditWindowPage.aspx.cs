@@ -28,7 +28,7 @@ namespace DTable_App.DTable_Test
 			 DTable1.ShowBtn_All = true;
 
 			 DTable1.Edit_FieldList = "雇员id,姓氏,名字,职务,尊称,城市,邮政编码,国家,家庭电话,上级";
-			 DTable1.Edit_FieldFormat = "12||dbselectvalue|select 雇员id,姓氏  + 名字 as 姓名 from 雇员 order by 雇员id desc||||";
+			 DTable1.Edit_FieldFormat = "9||dbselectvalue|select 雇员id,姓氏  + 名字 as 姓名 from 雇员 order by 雇员id desc||||";
 			 DTable1.Edit_Sty_Table = true;    	
 
 

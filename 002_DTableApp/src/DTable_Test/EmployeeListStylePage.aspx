@@ -8,7 +8,7 @@
 <script type="text/javascript">
 function MM_jumpMenu(targ,selObj,restore)
 {
-	eval(targ+".location='"+selObj.options[selObj.selectedIndex].value+"'");
+	eval(targ.replace(/^_/,"")+".location='"+selObj.options[selObj.selectedIndex].value+"'");
 	if (restore) selObj.selectedIndex=0;
 }
 function showchildclick(v)

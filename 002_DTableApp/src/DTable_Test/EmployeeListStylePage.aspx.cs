@@ -49,7 +49,7 @@ namespace DTable_App.DTable_Test
 
       DTable1.List_Child_Click = "2|1|showchildclick|子表点击演示^4|5|showchildclick|";
 
-      DTable1.Edit_FieldFormat = "14||urlfile|images/||images/minipicture/||";
+      DTable1.Edit_FieldFormat += "^14||urlfile|images/||images/minipicture/||";
       DTable1.List_FieldFormat = "7||urlimage|images/minipicture/|images/|||";
 
      

@@ -36,7 +36,7 @@ namespace DTable_App.DTable_Test
 			DTable1.List_SQL="select 雇员id,照片 as 近照,姓氏+名字 as 姓名,职务,尊称,出生日期,城市,地区,国家,分机 from 雇员 order by 雇员id desc";
 			DTable1.List_StyNum=3;
 			DTable1.List_FieldFormat="1||urlimage|images/minipicture/|images/|||";
-			DTable1.Show_SQL="select a.雇员id,a.姓氏+a.名字 as 姓氏,a.职务,a.尊称,a.出生日期,a.雇用日期,a.地址,a.城市,a.地区,a.邮政编码,a.国家,a.家庭电话,a.分机,a.照片 as 照片,a.备注,b.姓氏+b.名字 as 上级 from 雇员 a inner join 雇员 b on a.上级=b.雇员id where a.雇员id=";
+			DTable1.Show_SQL="select a.雇员id,a.姓氏+a.名字 as 姓氏,a.职务,a.尊称,a.出生日期,a.雇用日期,a.地址,a.城市,a.地区,a.邮政编码,a.国家,a.家庭电话,a.分机,a.照片 as 照片,a.备注,b.姓氏+b.名字 as 上级 from 雇员 a left join 雇员 b on a.上级=b.雇员id where a.雇员id=";
 			DTable1.Show_FieldFormat="13||urlimage|images/minipicture/|images/|||";
 		}
 

@@ -12,11 +12,12 @@
 <td width="180" valign="top">
 <dmenu:Dmenu id="Dmenu1" runat="server" />
 <br>
-<dmenu:Dmenu id="Dmenu2" runat="server" Data_DataconnectString="data source=localhost;integrated security=sspi;initial catalog=dtable" Sty_UrlTarget="_self" List_restriction="menu_lb='dtable4.0示例'" />
+<dmenu:Dmenu id="Dmenu2" runat="server" Visible="false" />
 </td>
 <td valign="top">
 <h3>行首单选按钮</h3>
 <p>List_NumCol="radio||||||||" 在每一行前加一个单选按钮，可以选择一条记录。</p>
+<button onclick="testradio();">测试单选按钮选定的值</button>
 <dtable:dTable id="DTable1" runat="server" />
 </td>
 </tr>

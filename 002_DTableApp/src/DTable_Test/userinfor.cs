@@ -31,7 +31,7 @@ namespace DTable_App.DTable_Test
 			string DTable_user=(sharecode.GetSessionValue("mydtable_user")+"").Replace("'","''");
 			DTable1.List_SQL="select user_id,用户名,来自,性别,邮件,个人主页,了解的技术,付款时间 as 赞助时间,付款金额 as 赞助金额,正式会员,VIP会员,会员到期日 from 用户 where 用户名='"+DTable_user+"'";
 			DTable1.Show_SQL="select user_id,用户名,来自,性别,邮件,个人主页,了解的技术,付款时间 as 赞助时间,付款金额 as 赞助金额,正式会员,VIP会员,会员到期日 from 用户 where 用户名='"+DTable_user+"' and user_id<>";
-			DTable1.Show_FieldFormat="3||boolean|男@@女||||^9||boolean|男@@女||||";
+			DTable1.Show_FieldFormat="3||boolean|男@@女||||^9||boolean|是@@否||||";
 			DTable1.List_StyNum=2;
 			if(sharecode.GetSessionValue("mydtable_user")=="garravex")
 			{

@@ -18,7 +18,7 @@ namespace DTable_App.admin {
 			DTable1.List_SQL = "select a.id,b.栏目名称,主题,发布人,父id,置顶 from DTable_BBS a inner join DTable_BBS_Board b on a.栏目=b.id order by a.id desc";
 			DTable1.List_FieldFormat="5||boolean|是|否|||";
 			DTable1.Show_FieldFormat="4||urlimage|../DTableBBS/img_up/||||^11||boolean|是|否|||";
-			DTable1.Edit_FieldFormat="11||是|否||||^12||boolean|是|否|||";
+			DTable1.Edit_FieldFormat="11||boolean|是|否||||^12||boolean|是|否|||";
 			DTable1.Search_Mode=1;
 			DTable1.Search="主题_dtablestring|主题|like^发布人_dtablestring|发布人|like^删除_dtableboolean|预删除|=|是|否";
 		}
