@@ -3,7 +3,7 @@ using Xunit;
 
 namespace DTableTests;
 
-// Issue 6: the back office's pages, permissions and file managers, and the guest book of 002/003.
+// The back office's pages, permissions and file managers, and the guest book of 002/003.
 public class BackOfficeTests
 {
 	readonly Site site = new Site();
@@ -31,8 +31,8 @@ public class BackOfficeTests
 		foreach (Match parent in Regex.Matches(menu, "dmenuloadThreadFollow\\((\\d+),0\\)' src"))
 			pages.AddRange(Regex.Matches(site.Get("/admin/left.aspx?parentid=" + parent.Groups[1].Value + "&parentdi=0"), "href=([\\w.]+aspx)").Select(m => m.Groups[1].Value));
 		Assert.Equal(16, pages.Distinct().Count());
-		foreach (string page in pages)
-			Assert.Matches("<table|<form", site.Get("/admin/" + page));
+		foreach (string page in pages)      // a list counted from its table, or a file manager's files
+			Assert.Matches("共[1-9]\\d*条记录|Filemanager1_del=\\w+\\.\\w+", site.Get("/admin/" + page));
 	}
 
 	[Fact]

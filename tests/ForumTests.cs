@@ -3,7 +3,7 @@ using Xunit;
 
 namespace DTableTests;
 
-// Issue 6: members, the forum, and its moderators.
+// Members, the forum, and its moderators.
 public class ForumTests
 {
 	readonly Site site = new Site();

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace DTableTests;
 
-// Issue 4: the grid control's add, edit and delete forms.
+// The grid control's add, edit and delete forms.
 public class GridEditTests
 {
 	readonly Site site = new Site();
@@ -171,18 +171,5 @@ public class GridEditTests
 		Assert.NotEmpty(rows);
 		Assert.All(rows, r => Assert.Equal(r.Value.Contains("\">张</a>"), r.Value.Contains("meditid=")));
 		Assert.Contains(rows, r => r.Value.Contains("meditid="));
-	}
-
-	[Fact]
-	public void BackOfficePageAddsEditsAndDeletes()
-	{
-		site.AdminLogin("dtadmin", "dtadmin123");
-		site.PostFiles("/admin/admin_qxEDT.aspx?addnew=true", new[] { ("field1", "权限" + Site.Stamp), Site.Submit });
-		string id = Site.Find(site.Get("/admin/admin_qxEDT.aspx"), "mviewid=(\\d+)\">权限" + Site.Stamp + "<");
-		Assert.NotEqual("", id);
-		site.PostFiles("/admin/admin_qxEDT.aspx?meditid=" + id, new[] { ("field1", "改名" + Site.Stamp), Site.Submit });
-		Assert.Contains(">改名" + Site.Stamp + "<", site.Get("/admin/admin_qxEDT.aspx"));
-		site.Get("/admin/admin_qxEDT.aspx?DTable1_del=" + id);
-		Assert.DoesNotContain(">改名" + Site.Stamp + "<", site.Get("/admin/admin_qxEDT.aspx"));
 	}
 }

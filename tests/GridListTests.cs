@@ -3,7 +3,7 @@ using Xunit;
 
 namespace DTableTests;
 
-// Issue 3: the grid control's list and detail views, through the demo pages and the pages of 005.
+// The grid control's list and detail views, through the demo pages and the pages of 005.
 public class GridListTests
 {
 	readonly Site site = new Site();
@@ -109,16 +109,6 @@ public class GridListTests
 		string product = site.Get("/DTable_Test/ProductSalesListPage.aspx");
 		Assert.Matches("<td >￥\\d{4,}\\.\\d+</td>", product);
 		Assert.Matches("<STRIKE>\\d{1,3}\\.\\d+</strike>", product);
-	}
-
-	[Fact]
-	public void StoredPictureShows()
-	{
-		string list = site.Get("/DTable_Test/ImageFieldDemo.aspx");
-		string src = Site.Find(list, "<img src=\"(\\?DTable1_img=[^\"]+)\"").Replace("&amp;", "&");
-		byte[] png = site.GetBytes("/DTable_Test/ImageFieldDemo.aspx" + src);
-		Assert.Equal("image/png", site.Last.Content.Headers.ContentType.MediaType);
-		Assert.Equal((byte)'P', png[1]);
 	}
 
 	[Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace DTableTests;
 
-// Issue 5: search, sort, child rows, double click, export and editing in the grid.
+// Search, sort, child rows, double click, export and editing in the grid.
 public class GridToolsTests
 {
 	readonly Site site = new Site();

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace DTableTests;
 
-// Issue 8: the second guest book, its own application at /dtableguest/.
+// The second guest book, its own application at /dtableguest/.
 public class GuestBookTwoTests
 {
 	readonly Site site = new Site();

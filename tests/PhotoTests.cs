@@ -3,7 +3,7 @@ using Xunit;
 
 namespace DTableTests;
 
-// Issue 7: the photo album, as a signed-in member.
+// The photo album, as a signed-in member.
 public class PhotoTests
 {
 	readonly Site site = new Site();

@@ -1,8 +1,9 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace DTableTests;
 
-// Issue 2: the forum home and the back office's sign-in and menu.
+// The forum home and the back office's sign-in and menu.
 public class SiteTests
 {
 	[Fact]
@@ -40,7 +41,8 @@ public class SiteTests
 		Assert.Contains("hiddenframe", menu);
 		string children = site.Get("/admin/left.aspx?parentid=" + parent + "&parentdi=0");
 		Assert.Contains("parent.dmenufollowTd" + parent + ".innerHTML", children);
-		Assert.Contains(".aspx", children);
+		string[] pages = { "admin_bbs_bEDT", "admin_bbs_EDT", "Admin_bbs_ggEDT", "admin_bbs_faceEDT", "admin_bbs_imgEDT", "admin_bbs_fileEDT" };
+		Assert.Equal(pages.Select(p => "href=" + p + ".aspx"), Regex.Matches(children, "href=[\\w.]+").Select(m => m.Value));
 		Assert.Contains("CREATE TABLE [menu_tb]", site.Get("/admin/left.aspx?ShowCreateTable=true"));
 		site.Get("/admin/left.aspx?loginOut=true");
 		Assert.Contains("请先登录后台", site.Get("/admin/left.aspx"));

@@ -27,12 +27,14 @@ namespace DTable_App
 
 		public static string GetQueryStringValue(string name)
 		{
-			return HttpContext.Current.Request.QueryString[name] ?? "";
+			string value = HttpContext.Current.Request.QueryString[name];
+			return value == null ? "" : value;
 		}
 
 		public static string GetFormValue(string name)
 		{
-			return HttpContext.Current.Request.Form[name] ?? "";
+			string value = HttpContext.Current.Request.Form[name];
+			return value == null ? "" : value;
 		}
 
 		public static string GetSessionValue(string name)

@@ -26,7 +26,8 @@ namespace filemanager
 		//文件名不能带路径
 		private string FilePath(string name)
 		{
-			name = Path.GetFileName(name ?? "");
+			if (name == null) return null;
+			name = Path.GetFileName(name);
 			return name == "" ? null : Path.Combine(Page.Server.MapPath(_RootFolder), name);
 		}
 
