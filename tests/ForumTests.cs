@@ -12,6 +12,10 @@ public class ForumTests
 	public static string SignIn(Site site, string user, string password) =>
 		site.Post("/register/userlogin.aspx?type=default", ("yhm", user), ("mm", password), ("yzm", ""), ("ls", "365"));
 
+	// A reply through the thread's form, with the fields the form holds for its author, address, topic and board.
+	static void Reply(Site site, string url, string topic, string title, string content, string user, params (string, string, byte[])[] files) =>
+		site.PostFiles(url, new[] { ("field1", title), ("field2", content), ("field5", user), ("field6", "127.0.0.1"), ("field7", topic), ("field8", "1"), Site.Submit }, files);
+
 	[Fact]
 	public void RegisterSignInAndEditProfile()
 	{
@@ -82,7 +86,7 @@ public class ForumTests
 		string thread = site.Get(url);
 		int read = int.Parse(Site.Find(thread, "id=\"L_read\">(\\d+)<"));
 		Assert.Contains("内容" + Site.Stamp, thread);
-		site.PostFiles(url, new[] { ("field1", "回复" + Site.Stamp), ("field2", "我的回复" + Site.Stamp), ("field5", "dtuser1"), ("field6", "127.0.0.1"), ("field7", id), ("field8", "1"), Site.Submit });
+		Reply(site, url, id, "回复" + Site.Stamp, "我的回复" + Site.Stamp, "dtuser1");
 		thread = site.Get(url);
 		Assert.Contains("我的回复" + Site.Stamp, thread);
 		Assert.Contains("第1楼", thread);
@@ -96,8 +100,7 @@ public class ForumTests
 		string url = "/DTableBBS/show.aspx?keyword=&addnew=true&rMviewid=1";
 		site.Get(url);
 		string picture = "dtabletest" + Site.Stamp + ".png", file = "dtabletest" + Site.Stamp + ".txt";
-		site.PostFiles(url, new[] { ("field1", "附件" + Site.Stamp), ("field2", "附件回复"), ("field5", "dtuser1"), ("field6", "127.0.0.1"), ("field7", "1"), ("field8", "1"), Site.Submit },
-			("field3", picture, GridEditTests.Encode(5, 5)), ("field4", file, new byte[] { 65, 66 }));
+		Reply(site, url, "1", "附件" + Site.Stamp, "附件回复", "dtuser1", ("field3", picture, GridEditTests.Encode(5, 5)), ("field4", file, new byte[] { 65, 66 }));
 		string thread = site.Get(url);
 		Assert.Contains("<img src=img_up/" + picture + ">", thread);
 		Assert.Contains("<a href=file_up/" + file + " target=_blank>", thread);
@@ -113,7 +116,7 @@ public class ForumTests
 		string id = Site.Find(site.Get("/DTableBBS/list.aspx?DTable_b=1"), "rMviewid=(\\d+)\"><span title=\"[^\"]*\">计数" + Site.Stamp);
 		string url = "/DTableBBS/show.aspx?keyword=&addnew=true&rMviewid=" + id;
 		foreach (string reply in new[] { "留下", "删去" })
-			site.PostFiles(url, new[] { ("field1", reply + Site.Stamp), ("field2", reply), ("field5", "bbsmaster"), ("field6", "127.0.0.1"), ("field7", id), ("field8", "1"), Site.Submit });
+			Reply(site, url, id, reply + Site.Stamp, reply, "bbsmaster");
 		string last = Site.Find(site.Get("/DTableBBS/default.aspx"), "rMviewid=" + id + "#(\\d+)\"");
 		Assert.NotEqual(id, last);                               // the arrow leads to the reply itself
 		Assert.Contains("<a name=" + last + ">", site.Get(url));

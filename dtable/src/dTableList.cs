@@ -351,7 +351,7 @@ namespace dtable
 			foreach (string[] format in fmts.Values) if (format[2] == "autosum") sum = true;
 			if (sum)
 			{
-				sb.Append("<tr " + sty[1] + ">" + (List_BtnPos == 1 && buttons ? "<td></td>" : "") + (numType != "" && numType != "none" ? "<td></td>" : ""));
+				sb.Append("<tr " + sty[1] + ">" + (List_BtnPos == 1 && buttons ? "<td></td>" : "") + (numType != "none" ? "<td></td>" : ""));
 				for (int k = 0; k < cols.Count; k++)
 				{
 					int c = (int)cols[k];
@@ -393,7 +393,7 @@ namespace dtable
 			StringBuilder secondRow = new StringBuilder();
 			string buttons = (CanEdit || CanDel) && List_StyNum != 22 ? "<td" + span + ">操作</td>" : "";
 			if (List_BtnPos == 1) header.Append(buttons);
-			if (numType != "" && numType != "none") header.Append("<td" + span + ">" + (numType == "checkbox" && numTitle != "" ? numTitle : "&nbsp;") + "</td>");
+			if (numType != "none") header.Append("<td" + span + ">" + (numType == "checkbox" && numTitle != "" ? numTitle : "&nbsp;") + "</td>");
 			foreach (int c in cols)
 			{
 				string name = dt.Columns[c].ColumnName;
