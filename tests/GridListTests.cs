@@ -131,5 +131,9 @@ public class GridListTests
 		string members = site.Post("/DTable_Test/login.aspx", ("username", "garravex"), ("password", "garravex"));
 		Assert.Contains("会员管理", members);
 		Assert.Contains("demouser1", members);
+		string own = new Site().Post("/DTable_Test/login.aspx", ("username", "demouser1"), ("password", "demouser1pw"));
+		Assert.Contains(">用户名</td><td>demouser1</td>", own);
+		Assert.Contains(">来自</td><td>上海</td>", own);
+		Assert.DoesNotContain("demouser2", own);
 	}
 }

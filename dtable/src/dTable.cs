@@ -393,6 +393,7 @@ namespace dtable
 			else if (QueryStringValue("addnew") == "true" && CanAdd) RenderForm(output, null);
 			else if (QueryStringValue("mviewid") != null && CanShow) RenderShow(output, QueryStringValue("mviewid"));
 			else if (List_Enable) RenderList(output);
+			else if (CanShow && Show_SQL != "") RenderShow(output, "0");
 		}
 
 		private void Delete(string key)
