@@ -58,6 +58,7 @@ public class BackOfficeTests
 	{
 		site.AdminLogin("dtworker", "dtworker123");
 		Assert.Contains("您没有[管理员权限管理]的权限", site.Get("/admin/admin_qxEDT.aspx"));
+		Assert.Contains("您没有[论坛帖子管理]的权限", site.Get("/admin/admin_bbs_EDT.aspx"));
 		Assert.DoesNotContain("的权限", site.Get("/admin/Admin_bbs_ggEDT.aspx"));
 		Assert.Contains("请先登录后台", new Site().Get("/admin/Admin_bbs_ggEDT.aspx"));
 	}

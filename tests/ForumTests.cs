@@ -77,7 +77,9 @@ public class ForumTests
 		string title = "新主题" + Site.Stamp;
 		site.PostFiles("/DTableBBS/add.aspx?addnew=true&DTable_b=1", new[] { ("field1", title), ("field2", "<p>内容" + Site.Stamp + "</p>"), ("field5", "dtuser1"), Site.Submit });
 		Assert.EndsWith("/DTableBBS/list.aspx", site.Last.RequestMessage.RequestUri.AbsolutePath);
+		Assert.Contains("请登录后再发帖", new Site().PostFiles("/DTableBBS/add.aspx?addnew=true&DTable_b=1", new[] { ("field1", "匿名" + Site.Stamp), ("field2", "内容"), Site.Submit }));
 		string board = site.Get("/DTableBBS/list.aspx?DTable_b=1");
+		Assert.DoesNotContain("匿名" + Site.Stamp, board);
 		string id = Site.Find(board, "rMviewid=(\\d+)\"><span title=\"[^\"]*\">" + title);
 		Assert.NotEqual("", id);
 		Assert.Equal(before + 7, int.Parse(score(site)));
@@ -86,9 +88,10 @@ public class ForumTests
 		string thread = site.Get(url);
 		int read = int.Parse(Site.Find(thread, "id=\"L_read\">(\\d+)<"));
 		Assert.Contains("内容" + Site.Stamp, thread);
-		Reply(site, url, id, "回复" + Site.Stamp, "我的回复" + Site.Stamp, "dtuser1");
+		Reply(site, url, id, "<i>回复" + Site.Stamp + "</i>", "我的回复" + Site.Stamp, "dtuser1");
 		thread = site.Get(url);
 		Assert.Contains("我的回复" + Site.Stamp, thread);
+		Assert.Contains("主题:&lt;i&gt;回复" + Site.Stamp + "&lt;/i&gt;", thread);
 		Assert.Contains("第1楼", thread);
 		Assert.True(int.Parse(Site.Find(thread, "id=\"L_read\">(\\d+)<")) > read);
 	}
@@ -117,6 +120,9 @@ public class ForumTests
 		string url = "/DTableBBS/show.aspx?keyword=&addnew=true&rMviewid=" + id;
 		foreach (string reply in new[] { "留下", "删去" })
 			Reply(site, url, id, reply + Site.Stamp, reply, "bbsmaster");
+		Site visitor = new Site();
+		visitor.Get(url);
+		Assert.Contains("请登录后再发帖", visitor.PostFiles(url, new[] { ("field1", "过客" + Site.Stamp), ("field2", "过客"), ("field7", id), ("field8", "1"), Site.Submit }));
 		string last = Site.Find(site.Get("/DTableBBS/default.aspx"), "rMviewid=" + id + "#(\\d+)\"");
 		Assert.NotEqual(id, last);                               // the arrow leads to the reply itself
 		Assert.Contains("<a name=" + last + ">", site.Get(url));
@@ -134,6 +140,8 @@ public class ForumTests
 		string id = Site.Find(member.Get("/DTableBBS/list.aspx?DTable_b=1"), "rMviewid=(\\d+)\"><span title=\"[^\"]*\">管理" + Site.Stamp);
 		Assert.DoesNotContain("管理选项", member.Get("/DTableBBS/show.aspx?addnew=true&rMviewid=" + id));
 		Assert.Contains("您没有权限进行管理", member.Get("/DTableBBS/update.aspx?b=1&id=" + id + "&op=zd"));
+		Assert.Contains("您没有权限进行管理", member.Get("/DTableBBS/update.aspx?meditid=" + id + "&id=" + id + "&op=edt"));
+		Assert.Contains("您没有权限进行管理", member.PostFiles("/DTableBBS/update.aspx?meditid=" + id + "&b=1&id=" + id + "&op=edt", new[] { ("field1", "会员改" + Site.Stamp), Site.Submit }));
 
 		SignIn(site, "bbsmaster", "bbsmaster1");
 		Assert.Contains("管理选项", site.Get("/DTableBBS/show.aspx?addnew=true&rMviewid=" + id));
@@ -156,6 +164,7 @@ public class ForumTests
 
 		Assert.Contains("删除帖子操作成功", site.Get("/DTableBBS/update.aspx?b=1&id=" + id + "&op=delete"));
 		Assert.DoesNotContain("rMviewid=" + id + "\"", site.Get("/DTableBBS/list.aspx?DTable_b=1"));
+		Assert.Contains("该帖子不存在或已被删除", site.Get("/DTableBBS/show.aspx?addnew=true&rMviewid=" + id));
 	}
 
 	[Fact]

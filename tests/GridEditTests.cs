@@ -137,6 +137,16 @@ public class GridEditTests
 	}
 
 	[Fact]
+	public void DepartmentTreeIsWholeForEachVisitor()
+	{
+		site.PostFiles("/DTable_Test/bmcs.aspx?addnew=true", new[] { ("field1", "<b>树" + Site.Stamp + "</b>"), ("field2", "4"), Site.Submit });
+		var pages = Enumerable.Range(0, 40).Select(i => Task.Run(() => new Site().Get("/DTable_Test/test.aspx"))).ToArray();
+		Task.WaitAll(pages);
+		Assert.Single(pages.Select(p => Regex.Matches(p.Result, "<option").Count).Distinct());
+		Assert.Contains("─&lt;b&gt;树" + Site.Stamp + "&lt;/b&gt;</option>", pages[0].Result);
+	}
+
+	[Fact]
 	public void TemplateFormAndPopupForm()
 	{
 		string form = site.Get("/DTable_Test/EmployeeProfileEditPage.aspx?addnew=true");
@@ -144,6 +154,10 @@ public class GridEditTests
 		Assert.Contains("<input type=checkbox name=field14", form);
 		site.PostFiles("/DTable_Test/EmployeeProfileEditPage.aspx?addnew=true", new[] { ("field1", "tp" + Site.Stamp), ("field2", "secret99"), ("field7", "tp@example.cn"), ("field14", "C#"), Site.Submit });
 		Assert.Contains(">tp" + Site.Stamp + "</a>", site.Get("/DTable_Test/EmployeeProfileEditPage.aspx"));
+		site.PostFiles("/DTable_Test/PersonalDataExtendedPage.aspx?addnew=true", new[] { ("field1", "pd" + Site.Stamp), ("field2", "plain" + Site.Stamp), Site.Submit });
+		string people = site.Get("/DTable_Test/PersonalDataExtendedPage.aspx");
+		Assert.Contains(">pd" + Site.Stamp + "<", people);
+		Assert.DoesNotContain("plain" + Site.Stamp, people);                      // the password is kept as its hash
 
 		string list = site.Get("/DTable_Test/EmployeeEditWindowPage.aspx");
 		Assert.Contains("window.open(this.href,'dtableedit','width=500,height=225,scrollbars=no", list);

@@ -21,6 +21,7 @@ public class GuestBookTwoTests
 		string body = Site.Find(list, "height=53>([^<]{2,6})");
 		Assert.Contains(body, site.Get("/dtableguest/html/show.aspx?DTable1_sf=1&DTable1_sk=" + Uri.EscapeDataString(body)));
 		Assert.Contains("共0条记录", site.Get("/dtableguest/html/show.aspx?DTable1_sf=0&DTable1_sk=" + Uri.EscapeDataString("没有这样的留言")));
+		Assert.DoesNotContain("submitaddnew", site.Get("/dtableguest/html/show.aspx?meditid=1"));    // only the back office edits
 	}
 
 	[Fact]
@@ -39,7 +40,8 @@ public class GuestBookTwoTests
 	{
 		Assert.Contains("请认真填写信息", site.Post("/dtableguest/html/houtai/login_1.aspx", ("textuser", ""), ("textpw", "")));
 		Assert.Contains("用户名或密码错误", site.Post("/dtableguest/html/houtai/login_1.aspx", ("textuser", "gbadmin"), ("textpw", "wrong")));
-		Assert.Contains("window.open('gl.htm','_top','')", site.Post("/dtableguest/html/houtai/login_1.aspx", ("textuser", "gbadmin"), ("textpw", "gbpass1")));
+		for (int i = 0; i < 101; i++)      // more sign-ins than the connection pool holds
+			Assert.Contains("window.open('gl.htm','_top','')", site.Post("/dtableguest/html/houtai/login_1.aspx", ("textuser", "gbadmin"), ("textpw", "gbpass1")));
 		string frames = site.Get("/dtableguest/html/houtai/gl.htm");
 		Assert.Contains("ly_gl.aspx", frames + site.Get("/dtableguest/html/houtai/gl_left.htm"));
 	}

@@ -64,18 +64,24 @@ public class PhotoTests
 		Assert.Contains("添加相册完成", me.PostFiles("/DTablePhoto/add.aspx?addnew=true&type=xc&user=dtuser2", new[] { ("field1", name), ("field2", "说明"), ("field3", "1"), ("field5", "dtuser2"), Site.Submit }));
 		string id = Site.Find(me.Get("/DTablePhoto/list.aspx?user=dtuser2"), "PID=(\\d+)&PName=" + name);
 		Assert.NotEqual("", id);
-		Assert.Contains("更新相册完成", me.PostFiles("/DTablePhoto/add.aspx?meditid=" + id + "&user=dtuser2&type=upxc&lb=" + id + "&pname=x", new[] { ("field1", name + "改"), ("field3", "1"), Site.Submit }));
+		string updated = me.PostFiles("/DTablePhoto/add.aspx?meditid=" + id + "&user=dtuser2&type=upxc&lb=" + id + "&pname=" + Site.Enc("/", "家 & 人"), new[] { ("field1", name + "改"), ("field3", "1"), Site.Submit });
+		Assert.Contains("更新相册完成", updated);
+		Assert.Contains("&PName=" + Site.Enc("/", "家 & 人") + "'", updated);
+		Assert.DoesNotContain("更新相册完成", Member("dtuser1", "dtuser1pw").PostFiles("/DTablePhoto/add.aspx?meditid=" + id + "&user=dtuser1&type=upxc&lb=" + id + "&pname=x", new[] { ("field1", "别人改" + Site.Stamp), ("field3", "1"), Site.Submit }));
 		Assert.Contains("PName=" + name + "改", me.Get("/DTablePhoto/list.aspx?user=dtuser2"));
 
 		string file = "dtabletest" + Site.Stamp + ".png";
 		string upload = "/DTablePhoto/add.aspx?addnew=true&type=tp&user=dtuser2&lb=" + id + "&PID=" + id + "&PName=x";
 		Assert.Contains("name=field4 id=field4 value=\"" + id + "\"", me.Get(upload));
-		Assert.Contains("添加图片完成", me.PostFiles(upload, new[] { ("field1", "照片" + Site.Stamp), ("field2", "说明"), ("field4", id), ("field5", "1"), ("field6", "1"), ("field8", "dtuser2"), Site.Submit }, ("field3", file, GridEditTests.Encode(240, 120))));
+		Assert.Contains("添加图片完成", me.PostFiles(upload, new[] { ("field1", "<b>照片" + Site.Stamp + "</b>"), ("field2", "说明"), ("field4", id), ("field5", "1"), ("field6", "1"), ("field8", "dtuser2"), Site.Submit }, ("field3", file, GridEditTests.Encode(240, 120))));
 		Assert.Equal(240, GridEditTests.PngWidth(me.GetBytes("/DTablePhoto/img_user/dtuser2/" + file)));
 		Assert.Equal(100, GridEditTests.PngWidth(me.GetBytes("/DTablePhoto/img_user/dtuser2/mini/" + file)));
 		string photos = me.Get("/DTablePhoto/ImgList.aspx?user=dtuser2&PID=" + id + "&PName=x");
 		string photo = Site.Find(photos, "show.aspx\\?user=dtuser2&PID=(\\d+)\"");
-		Assert.Contains("[照片" + Site.Stamp + "]", photos);
+		string title = "&lt;b&gt;照片" + Site.Stamp + "&lt;/b&gt;";
+		Assert.Contains("<br>" + title + "</a></td>", photos);                                   // the five most viewed
+		Assert.Contains("<br>" + title + "[" + name + "改]</td>", me.Get("/DTablePhoto/list.aspx?user=dtuser2"));
+		Assert.Contains("id=\"L_zt\">" + title + "<", me.Get("/DTablePhoto/show.aspx?user=dtuser2&pid=" + photo));
 
 		Assert.Contains("更新图片完成", me.PostFiles("/DTablePhoto/add.aspx?type=update&meditid=" + photo + "&PName=x&user=dtuser2&lb=" + id, new[] { ("field1", "照片" + Site.Stamp + "改"), ("field4", id), Site.Submit }));
 		Assert.Contains("[照片" + Site.Stamp + "改]", me.Get("/DTablePhoto/ImgList.aspx?user=dtuser2&PID=" + id + "&PName=x"));
@@ -83,7 +89,14 @@ public class PhotoTests
 		me.GetBytes("/DTablePhoto/img_user/dtuser2/" + file);
 		Assert.Equal(System.Net.HttpStatusCode.NotFound, me.Last.StatusCode);
 
+		string second = "dtabletest" + Site.Stamp + "b.png";                                 // an album deleted with a photo in it
+		me.PostFiles(upload, new[] { ("field1", "留在相册" + Site.Stamp), ("field4", id), ("field5", "1"), ("field6", "1"), Site.Submit }, ("field3", second, GridEditTests.Encode(20, 20)));
+		int photoCount() => int.Parse(Site.Find(me.Get("/DTablePhoto/list.aspx?user=dtuser2"), "id=\"L_zs\">(\\d+)<"));
+		int before = photoCount();
 		Assert.Contains("相册删除完成", me.Get("/DTablePhoto/add.aspx?delxc=" + id + "&user=dtuser2&type=delete&lb=" + id + "&pname=x"));
 		Assert.DoesNotContain("PName=" + name, me.Get("/DTablePhoto/list.aspx?user=dtuser2"));
+		me.GetBytes("/DTablePhoto/img_user/dtuser2/" + second);
+		Assert.Equal(System.Net.HttpStatusCode.NotFound, me.Last.StatusCode);
+		Assert.Equal(before - 1, photoCount());
 	}
 }

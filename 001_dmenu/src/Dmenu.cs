@@ -22,7 +22,7 @@ namespace dmenu
 		private string DescriptionFieldName="menu_description";
 		private string UrlFieldName="url_add";
 		private string TableStyle="style='WORD-BREAK: break-all' cellSpacing='0' cellPadding='0' width='100%' border='0'";
-		private string TrStyle="anign=center";
+		private string TrStyle="align=center";
 		private string stropentext="正在读取子菜单...";
 		private string strplaceholder="&nbsp;&nbsp;";
 		private string stropenstyle="style='BORDER-RIGHT: black 1px solid; PADDING-RIGHT: 2px; BORDER-TOP: black 1px solid; PADDING-LEFT: 2px; PADDING-BOTTOM: 2px; MARGIN-LEFT: 18px; BORDER-LEFT: black 1px solid; WIDTH: 100%; COLOR: black; PADDING-TOP: 2px; BORDER-BOTTOM: black 1px solid; BACKGROUND-COLOR: lightyellow'";		
@@ -397,7 +397,7 @@ namespace dmenu
 			if ((this._List_OpenedImgFieldName!="")&&(this._List_ClosedImgFieldName!=""))
 				SQLstr="select "+IdFieldName+","+TitleFieldName+","+ParentFieldName+","+DescriptionFieldName+","+UrlFieldName+","+_List_OpenedImgFieldName+","+_List_ClosedImgFieldName+" from "+TabelName+" where "+ParentFieldName+"="+parent_id+"";
 			else
-				SQLstr="select "+IdFieldName+","+TitleFieldName+","+ParentFieldName+","+DescriptionFieldName+","+UrlFieldName+","+_List_OpenedImgFieldName+","+_List_ClosedImgFieldName+" from "+TabelName+" where "+ParentFieldName+"="+parent_id+"";
+				SQLstr="select "+IdFieldName+","+TitleFieldName+","+ParentFieldName+","+DescriptionFieldName+","+UrlFieldName+" from "+TabelName+" where "+ParentFieldName+"="+parent_id+"";
 
 
 			
@@ -431,8 +431,8 @@ namespace dmenu
 			}
 			for (int i=0;i<PublicTable.Rows.Count;i++)
 			{
-				string strlist_openedimgfieldname="";
-				string strlist_closedimgfieldname="";
+				string strlist_openedimgfieldname=this.stropenimg;
+				string strlist_closedimgfieldname=this.strcloseimg;
 				if (PublicTable.Columns.Count==7)
 				{
 					if (!PublicTable.Rows[i].IsNull(5)) strlist_openedimgfieldname=PublicTable.Rows[i][5].ToString();

@@ -29,6 +29,9 @@ namespace DTable_App.DTableBBS
 		{
 			string BBS_b=sharecode.GetQueryStringValue("DTable_b");
 			L_bbsname.Text=sharecode.strBBSName;
+			//没有登录不能发帖
+			if(sharecode.GetFormValue("submitaddnew")!=""&&sharecode.GetSessionValue(sharecode.strUserSName)=="")
+				sharecode.OutMsgBox("请登录后再发帖",true);
 
 			//是dTable控件属性的设置
 			DTable1.ConnStr=sharecode.ConnStr;//设置连接数据库的连接串
@@ -47,6 +50,7 @@ namespace DTable_App.DTableBBS
 			
 			string formusername="";
 			string ordernum="0";
+			string board_id="0";
 			//判断用户是不是从此页的“回复”过来的
 			if(sharecode.GetQueryStringValue("addnew")=="true"&&sharecode.GetQueryStringValue("submitaddnew")=="")
 			{
@@ -55,7 +59,6 @@ namespace DTable_App.DTableBBS
 
 				//栏目编号只允许为整数
 				double board_num;
-				string board_id="0";
 				if(BBS_b!=null&&Double.TryParse(BBS_b,System.Globalization.NumberStyles.Integer,System.Globalization.CultureInfo.InvariantCulture,out board_num))
 					board_id=BBS_b.Trim();
 
@@ -107,9 +110,9 @@ namespace DTable_App.DTableBBS
 					System.Web.HttpContext.Current.Session["login_yzm"]=strrandom;
 
 
-					L_user.Text=formusername;//显示用户名
+					L_user.Text=HttpUtility.HtmlEncode(formusername);//显示用户名
 
-					L_login.Text="<TABLE id=\"logintable\" border=1 width='100%' cellspacing='5' style='border-collapse: collapse' bordercolor='#111111' bordercolorlight='#cccccc' bordercolordark='#cccccc' bgcolor=#EEEEEE><form name='formlogin' target=\"loginframe\" method=\"post\" action=\"../register/userlogin.aspx\"><tr><td> 用户名: <input type=\"text\" size=\"10\" name=\"yhm\" value=\""+strCookieusername+"\">&nbsp;&nbsp;密码: <input type=\"password\" name=\"mm\" value=\""+strCookiepassword+"\" size=\"10\">&nbsp;记住密码: <select id=\"ls\" name=\"ls\"><option value=\"0\">每次登录</option><option value=\"7\">1周</option><option value=\"30\">1月</option><option value=\"365\" selected>1年</option></select>&nbsp;<input type=\"hidden\" name=\"yzm\" value=\""+strrandom+"\"><input type=\"submit\" name=\"userlogin\" value=\"登录\"></td></tr></form></table><IFRAME name=\"loginframe\" src=\"about:blank\" width=\"0\" height=\"0\"></IFRAME>";
+					L_login.Text="<TABLE id=\"logintable\" border=1 width='100%' cellspacing='5' style='border-collapse: collapse' bordercolor='#111111' bordercolorlight='#cccccc' bordercolordark='#cccccc' bgcolor=#EEEEEE><form name='formlogin' target=\"loginframe\" method=\"post\" action=\"../register/userlogin.aspx\"><tr><td> 用户名: <input type=\"text\" size=\"10\" name=\"yhm\" value=\""+HttpUtility.HtmlEncode(strCookieusername)+"\">&nbsp;&nbsp;密码: <input type=\"password\" name=\"mm\" value=\""+HttpUtility.HtmlEncode(strCookiepassword)+"\" size=\"10\">&nbsp;记住密码: <select id=\"ls\" name=\"ls\"><option value=\"0\">每次登录</option><option value=\"7\">1周</option><option value=\"30\">1月</option><option value=\"365\" selected>1年</option></select>&nbsp;<input type=\"hidden\" name=\"yzm\" value=\""+strrandom+"\"><input type=\"submit\" name=\"userlogin\" value=\"登录\"></td></tr></form></table><IFRAME name=\"loginframe\" src=\"about:blank\" width=\"0\" height=\"0\"></IFRAME>";
 					L_script.Text="<script language=javascript>document.all.submitaddnew.disabled=true;</script>";
 				}
 				else
@@ -122,7 +125,7 @@ namespace DTable_App.DTableBBS
 
 			
 			//指定发布人、父ID、栏目、排序、等系统字段
-			DTable1.Edit_FieldFormat="2||htmledit|./img_bbs/||||^3||urlfile|./img_up||./file_up/mini/|||^4||urlfile|./file_up/|||||^5||autovalue|"+formusername+"||||^7||autovalue|0||||^6||autovalue|"+Request.UserHostAddress.ToString()+"||||^8||autovalue|"+BBS_b+"||||^9||autovalue|"+ordernum+"||||";
+			DTable1.Edit_FieldFormat="2||htmledit|./img_bbs/||||^3||urlfile|./img_up||./file_up/mini/|||^4||urlfile|./file_up/|||||^5||autovalue|"+formusername+"||||^7||autovalue|0||||^6||autovalue|"+Request.UserHostAddress.ToString()+"||||^8||autovalue|"+board_id+"||||^9||autovalue|"+ordernum+"||||";
 			if(sharecode.GetFormValue("field5")!="")
 				DTable1.Edit_SQL_AddEnd="update DTable_User set 积分=积分+7 where 用户名='"+sharecode.GetFormValue("field5").Replace("'","''")+"'";
 

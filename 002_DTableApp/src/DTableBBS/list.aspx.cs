@@ -73,7 +73,8 @@ namespace DTable_App.DTableBBS
 			}
 			DR.Close();
 			L_bz.Text=this.Page.Server.HtmlEncode(DTable_bz);
-			Cmd.CommandText="select id,广播主题 from DTable_BBS_info where '" + System.DateTime.Now + "' between 开始时间 and 结束时间 and (所属栏目=0 or 所属栏目=" + DTable_b + ")";
+			Cmd.CommandText="select id,广播主题 from DTable_BBS_info where @now between 开始时间 and 结束时间 and (所属栏目=0 or 所属栏目=" + DTable_b + ")";
+			Cmd.Parameters.Add(new SqlParameter("@now", System.DateTime.Now));
 			DR=Cmd.ExecuteReader();
 			StringBuilder SS=new StringBuilder();
 			while(DR.Read())
@@ -123,7 +124,7 @@ namespace DTable_App.DTableBBS
 				{
 					string Pid=DR.GetValue(0).ToString();
 					string ScrID=DR.GetValue(1).ToString();
-					if(int.Parse(ScrID)>0)
+					if(ScrID!=""&&int.Parse(ScrID)>0)
 						wherein=wherein + ScrID + ",";
 					else 
 						wherein=wherein + Pid + ",";

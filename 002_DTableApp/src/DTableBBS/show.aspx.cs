@@ -53,20 +53,22 @@ namespace DTable_App.DTableBBS
             DTable1.List_Sty_Table = "width=\"100%\" height=\"28\" border=\"1\" align=\"center\" cellPadding=\"3\" cellSpacing=\"0\" borderColor=\"#111111\" borderColorLight=\"#666688\" borderColorDark=\"#666688\" style=\"BORDER-COLLAPSE: collapse\"";
             DTable1.List_Sty_Row2 = "bgcolor=\"#eef3f9\"";//设置2种类型行颜色
             DTable1.List_Sty_Row1 = "";
-            //判断是否登录
+            //判断是否登录,没有登录不能回复
+            if (sharecode.GetFormValue("submitaddnew") != "" && sharecode.GetSessionValue(sharecode.strUserSName) == "")
+                sharecode.OutMsgBox("请登录后再发帖", true);
             string tLoginU = "";
             if (sharecode.GetQueryStringValue("addnew") == "true" && sharecode.GetQueryStringValue("submitaddnew") == "")
             {
                 if (sharecode.GetSessionValue(sharecode.strUserSName) == "")
                 {
                     tLoginU = sharecode.GetCookieValue(sharecode.strUserNameCookieName);
-                    L_user.Text = tLoginU;
+                    L_user.Text = HttpUtility.HtmlEncode(tLoginU);
                     string tPassWord = sharecode.GetCookieValue(sharecode.strPassWordCookieName);
                     //写入验证码
                     string rvstr = sharecode.GetRndPassword(6);
                     System.Web.HttpContext.Current.Response.Cookies["login_yzm"].Value = rvstr;
                     System.Web.HttpContext.Current.Response.Cookies["login_yzm"].Expires = System.DateTime.Now.AddMinutes(20);
-                    this.L_login.Text = "<TABLE id=\"logintable\" width=\"100%\" height=\"28\"\tborder=\"1\" align=\"center\" cellPadding=\"3\" cellSpacing=\"0\" borderColor=\"#111111\" borderColorLight=\"#666688\" borderColorDark=\"#666688\" style=\"BORDER-COLLAPSE: collapse\"><form name='formlogin' target=\"loginframe\" method=\"post\" action=\"../register/userlogin.aspx\"><tr><td> 用户名: <input type=\"text\" size=\"10\" name=\"yhm\" value=\"" + tLoginU + "\">&nbsp;&nbsp;密码: <input type=\"password\" name=\"mm\" value=\"" + tPassWord + "\" size=\"10\">&nbsp;记住密码: <select id=\"ls\" name=\"ls\"><option value=\"0\">每次登录</option><option value=\"7\">1周</option><option value=\"30\">1月</option><option value=\"365\" selected>1年</option></select>&nbsp;<input type=\"hidden\" name=\"yzm\" value=\"" + rvstr + "\"><input type=\"submit\" name=\"userlogin\" value=\"登录\"></td></tr></form></table>";
+                    this.L_login.Text = "<TABLE id=\"logintable\" width=\"100%\" height=\"28\"\tborder=\"1\" align=\"center\" cellPadding=\"3\" cellSpacing=\"0\" borderColor=\"#111111\" borderColorLight=\"#666688\" borderColorDark=\"#666688\" style=\"BORDER-COLLAPSE: collapse\"><form name='formlogin' target=\"loginframe\" method=\"post\" action=\"../register/userlogin.aspx\"><tr><td> 用户名: <input type=\"text\" size=\"10\" name=\"yhm\" value=\"" + HttpUtility.HtmlEncode(tLoginU) + "\">&nbsp;&nbsp;密码: <input type=\"password\" name=\"mm\" value=\"" + HttpUtility.HtmlEncode(tPassWord) + "\" size=\"10\">&nbsp;记住密码: <select id=\"ls\" name=\"ls\"><option value=\"0\">每次登录</option><option value=\"7\">1周</option><option value=\"30\">1月</option><option value=\"365\" selected>1年</option></select>&nbsp;<input type=\"hidden\" name=\"yzm\" value=\"" + rvstr + "\"><input type=\"submit\" name=\"userlogin\" value=\"登录\"></td></tr></form></table>";
                     L_script.Text = "<script language=javascript>document.all.submitaddnew.disabled=true;</script>";
                 }
                 else
@@ -126,14 +128,14 @@ namespace DTable_App.DTableBBS
                     if (!myReader.IsDBNull(5)) mfile_up = myReader.GetValue(5).ToString();
                     if (!myReader.IsDBNull(6)) mimg_up = myReader.GetValue(6).ToString();
                     if (!myReader.IsDBNull(7)) mclassID = myReader.GetValue(7).ToString();
-                    title = myReader.GetValue(1).ToString();
+                    title = HttpUtility.HtmlEncode(myReader.GetValue(1).ToString());
                     strmain = myReader.GetValue(2).ToString();
-                    issueman = myReader.GetValue(3).ToString();
+                    issueman = HttpUtility.HtmlEncode(myReader.GetValue(3).ToString());
                     issuetime = myReader.GetValue(4).ToString();
                     if (mfile_up.Length > 5) mfile_up = "<strong>相关文件：</strong><a href=file_up/" + mfile_up + " target=_blank>下载</a>";
                     if (mimg_up.Length > 5) mimg_up = "<strong>相关图片：</strong><br><img src=img_up/" + mimg_up + ">";
                     string mTitleNum = "";
-                    if (i == 0) { mTitleNum = "楼主"; this.L_title.Text = title; this.L_thistitle.Text=title; this.L_read.Text = myReader.GetValue(17).ToString(); fid = myReader.GetValue(8).ToString(); strList_ID = tView_ID; thistitle.InnerText = title + ""; this.L_hideinput.Text = "<input type=\"hidden\" name=\"DTable_b\" value=\"" + fid + "\">"; }
+                    if (i == 0) { mTitleNum = "楼主"; this.L_title.Text = title; this.L_thistitle.Text=title; this.L_read.Text = myReader.GetValue(17).ToString(); fid = myReader.GetValue(8).ToString(); strList_ID = tView_ID; thistitle.InnerHtml = title + ""; this.L_hideinput.Text = "<input type=\"hidden\" name=\"DTable_b\" value=\"" + fid + "\">"; }
                     else mTitleNum = "第" + i + "楼";
                     if (keyword != "")
                     {
@@ -157,7 +159,7 @@ namespace DTable_App.DTableBBS
                             }
                         }
                         if (System.Convert.ToString("," + muser_notes + ",").IndexOf("," + tsess_us + ",") > -1 || tsess_sa != "")
-                            bbstool = "<strong>管理选项:</strong> " + td_top + " <a href=\"update.aspx?meditid=" + tView_ID + "&b=" + fid + "&id=" + strList_ID + "&op=edt&furl=" + this.Page.Request.Url.AbsoluteUri.ToString() + "\" title=编辑本贴>编辑</a> | <a href=update.aspx?b=" + fid + "&id=" + tView_ID + "&op=" + tdelop + " onclick=\"{if(confirm('即将删除帖子,是否继续(按取消放弃删除)?')){return true;}return false;}\" title=删除本贴>删除</a> | <a href=\"update.aspx?b=" + fid + "&id=" + strList_ID + "&op=gg&addnew=true&furl=list.aspx?DTable_b=" + fid + "\" title=发布本栏目公告>发布公告</a>";
+                            bbstool = "<strong>管理选项:</strong> " + td_top + " <a href=\"update.aspx?meditid=" + tView_ID + "&b=" + fid + "&id=" + strList_ID + "&op=edt&furl=" + HttpUtility.UrlEncode(this.Page.Request.Url.AbsoluteUri.ToString()) + "\" title=编辑本贴>编辑</a> | <a href=update.aspx?b=" + fid + "&id=" + tView_ID + "&op=" + tdelop + " onclick=\"{if(confirm('即将删除帖子,是否继续(按取消放弃删除)?')){return true;}return false;}\" title=删除本贴>删除</a> | <a href=\"update.aspx?b=" + fid + "&id=" + strList_ID + "&op=gg&addnew=true&furl=list.aspx?DTable_b=" + fid + "\" title=发布本栏目公告>发布公告</a>";
                     }
                     tablestr.Append("<TABLE width='100%' border=\"1\" cellpadding=\"3\" cellspacing='0' bordercolor='#111111' bordercolorlight='#666688' bordercolordark='#666688' style='border-collapse: collapse'><TBODY><tr valign='top'><td rowspan=\"2\" align=\"center\" VALIGN=\"top\" width=150><table width=\"150\" border=\"0\" cellspacing=\"0\"> <tr> <td colspan=\"2\" align=\"left\" style=\"filter:glow(color=#9898BA,strength=2)\"><font color=#000066>" + issueman + "</font><a name=" + tView_ID + "></a></td> </tr> <tr> <td colspan=\"2\" align=\"left\"><img src=\"img_face/" + muser_facej + "\" width=\"70\"></td> </tr> <tr> <td align=\"right\">&nbsp;</td> <td>&nbsp;</td> </tr> <tr> <td align=\"right\" width=30>积分:</td> <td width=\"54\">" + muser_score + "</td> </tr> <tr> <td align=\"right\">文章:</td> <td>" + muser_count + "</td> </tr> <tr> <td align=\"right\">门派:</td> <td>" + muser_membeName + "</td> </tr> <tr> <td align=\"right\">注册:</td> <td>" + muser_reg + "</td> </tr> <tr> <td align=\"right\" valign=top>最后:</td> <td align=\"left\">" + muser_last + "</td> </tr> </table></td><td ><table width=\"100%\" border=\"0\"> <tr> <td width=\"18\">&nbsp;</td> <td width=\"58\"><a href=\"#re\"><img src=\"img_bbsSet/reply_a.gif\" width=\"45\" height=\"18\" border=\"0\"></a></td> <td width=\"59\"><a href=# onclick=\"window.location.reload();\"><img src=\"img_bbsSet/refresh.gif\" width=\"40\" height=\"12\" border=0></a></td> <td align=\"right\">" + issuetime + "&nbsp;&nbsp;&nbsp;" + mTitleNum + "</td> </tr> </table></td>\t </tr>\t\t <tr valign='top'>\t\t <td><strong>主题:" + title + "</strong><br><br>" + strmain.Replace("‘", "'") + "<br><br>" + mfile_up + "<br>" + mimg_up + "<br>" + mtitleEnd + "<br><br><div align=right>" + bbstool + "</div></td>\t </tr>\t\t</TBODY></TABLE>");
                 }
@@ -169,6 +171,13 @@ namespace DTable_App.DTableBBS
                 }
                 catch { }	//增加点击率
                 myReader.Close();
+                if (fid == "")
+                {
+                    myCommand.Dispose();
+                    myConnection.Close();
+                    myConnection.Dispose();
+                    sharecode.OutMsgBox("该帖子不存在或已被删除", true);
+                }
                 Img_addnew.Attributes.Add("onclick", "window.open('add.aspx?addnew=true&DTable_b=" + fid + "','_self','')");
                 //查询List_Web
                 myCommand.CommandText = "select 栏目名称,栏目介绍,栏目图标,版主,(select top 1 b.栏目名称 from DTable_BBS_Board b where b.id=a.父栏目) as 父栏目名称 from DTable_BBS_Board a where id=" + fid;
@@ -240,8 +249,9 @@ namespace DTable_App.DTableBBS
             string il = sharecode.GetQueryStringValue("id");
             if(!sharecode.IsNumeric(il))sharecode.OutMsgBox("传入的参数错误!",true);
             SqlConnection myConnection = new SqlConnection(sharecode.ConnStr);
-            SqlCommand myCommand = new SqlCommand("select id,广播主题,广播内容,发布人,发布时间,点击率,所属栏目 from DTable_BBS_info where id=@id and  '"+DateTime.Now.ToString()+"' between 开始时间 and 结束时间", myConnection);
+            SqlCommand myCommand = new SqlCommand("select id,广播主题,广播内容,发布人,发布时间,点击率,所属栏目 from DTable_BBS_info where id=@id and @now between 开始时间 and 结束时间", myConnection);
             myCommand.Parameters.Add(new SqlParameter("@id", il));
+            myCommand.Parameters.Add(new SqlParameter("@now", DateTime.Now));
             myConnection.Open();
             SqlDataReader myReader = myCommand.ExecuteReader();
             string guser="",l_id="";
@@ -260,7 +270,7 @@ namespace DTable_App.DTableBBS
             myCommand.Dispose();
             myConnection.Close();
             myConnection.Dispose();
-            if (guser == sharecode.GetSessionValue(sharecode.strUserSName) || sharecode.GetSessionValue(sharecode.strSuperAdminSName) != "")
+            if ((guser != "" && guser == sharecode.GetSessionValue(sharecode.strUserSName)) || sharecode.GetSessionValue(sharecode.strSuperAdminSName) != "")
             {
                 L_mg.Text = "[<a href=update.aspx?b=" + l_id + "&id=" + il + "&op=ggedt&meditid=" + il + "&furl=" + this.Page.Request.Url.AbsoluteUri.ToString() + ">更新公告</a>]";
             }

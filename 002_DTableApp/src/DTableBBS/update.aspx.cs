@@ -37,7 +37,6 @@ namespace DTable_App.DTableBBS
 			SqlConnection myOleDbConnection1=new SqlConnection(sharecode.ConnStr);
 			string strResult="";
 		
-			if ((sharecode.GetFormValue("field1")==""))
 				if (strSuperAdmin.Length==0)
 					if (strColumn!="")
 					{
@@ -64,6 +63,8 @@ namespace DTable_App.DTableBBS
 							sharecode.OutMsgBox("您没有权限进行管理",true);
 						}
 					}
+					else
+						sharecode.OutMsgBox("您没有权限进行管理",true);
 
 			string strSql="";
 			if (op=="zd")
@@ -111,7 +112,7 @@ namespace DTable_App.DTableBBS
 				this.DTable1.List_Sty_Row2="bgcolor=\"#eef3f9\"";
 				this.DTable1.List_Sty_Row1="";
 
-				this.DTable1.Edit_AddFinish_Script="alert('发布公告成功!');window.open('list.aspx?DTable_b=" + strColumn + "','_self','');";
+				this.DTable1.Edit_AddFinish_Script="alert('发布公告成功!');window.open('list.aspx?DTable_b=" + HttpUtility.UrlEncode(strColumn) + "','_self','');";
 
 				L_list.Text="发布公告";
 				DTable1.Edit_EnablePostAndAddNewButton=false;
@@ -133,7 +134,7 @@ namespace DTable_App.DTableBBS
 				this.DTable1.List_Sty_Table="width=\"100%\" height=\"28\" border=\"1\" align=\"center\" cellPadding=\"3\" cellSpacing=\"0\" borderColor=\"#111111\" borderColorLight=\"#666688\" borderColorDark=\"#666688\" style=\"BORDER-COLLAPSE: collapse\"";
 				this.DTable1.List_Sty_Row2="bgcolor=\"#eef3f9\"";
 				this.DTable1.List_Sty_Row1="";
-				this.DTable1.Edit_AddFinish_Script="alert('更新公告成功!');window.open('list.aspx?DTable_b=" + strColumn + "','_self','');";
+				this.DTable1.Edit_UpdateFinish_Script="alert('更新公告成功!');window.open('list.aspx?DTable_b=" + HttpUtility.UrlEncode(strColumn) + "','_self','');";
 
 				L_list.Text="更新公告";
 				DTable1.Edit_EnablePostAndAddNewButton=false;
@@ -154,7 +155,7 @@ namespace DTable_App.DTableBBS
 				this.DTable1.List_Sty_Table="width=\"100%\" height=\"28\" border=\"1\" align=\"center\" cellPadding=\"3\" cellSpacing=\"0\" borderColor=\"#111111\" borderColorLight=\"#666688\" borderColorDark=\"#666688\" style=\"BORDER-COLLAPSE: collapse\"";
 				this.DTable1.List_Sty_Row2="bgcolor=\"#eef3f9\"";
 				this.DTable1.List_Sty_Row1="";
-				this.DTable1.Edit_UpdateFinish_Script="alert('更新帖子成功!');window.open('show.aspx?addnew=true&rMviewid=" + i + "','_self','');";
+				this.DTable1.Edit_UpdateFinish_Script="alert('更新帖子成功!');window.open('show.aspx?addnew=true&rMviewid=" + HttpUtility.UrlEncode(i) + "','_self','');";
 				
 				L_list.Text="更新帖子";
 				
@@ -182,7 +183,7 @@ namespace DTable_App.DTableBBS
 				myOleDbCommand.Dispose();
 				myOleDbConnection1.Close();
 				myOleDbConnection1.Dispose();
-                this.Page.Response.Write("<script language=javascript>alert('" + strResult  + "成功!');window.open('list.aspx?DTable_b=" + strColumn  + "','_self','');</script>");
+                this.Page.Response.Write("<script language=javascript>alert('" + strResult  + "成功!');window.open('list.aspx?DTable_b=" + HttpUtility.UrlEncode(strColumn)  + "','_self','');</script>");
 			}
 
 		}

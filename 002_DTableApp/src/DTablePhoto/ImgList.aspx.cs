@@ -110,7 +110,7 @@ namespace DTable_App.DTablePhoto
 				this.L_gks.Text=dr.GetValue(1).ToString();
 				this.L_today.Text=dr.GetValue(2).ToString();
 				this.L_wgks.Text=Convert.ToString(dr.GetInt32(0) - dr.GetInt32(1));
-				this.L_sm.Text=dr.GetValue(3).ToString();
+				this.L_sm.Text=this.Page.Server.HtmlEncode(dr.GetValue(3).ToString());
 				if (dr.IsDBNull(4)==false)
 				{
 					USERS=dr.GetValue(4).ToString();
@@ -145,7 +145,7 @@ namespace DTable_App.DTablePhoto
 			{
 				strme=dr.GetValue(2).ToString().Replace("<br>","").Replace("'","")+"\n发布："+ dr.GetValue(5).ToString() +"\n点击："+ dr.GetValue(4).ToString();
 
-				sbhtml.Append("<td align=center><a href=\"show.aspx?user="+ this.Page.Server.UrlEncode(DTABLE_UID) +"&pid="+ dr.GetValue(0).ToString() +"\" target=\"showimg\" title=\""+ strme +"\"><img src=\"img_user/"+ Uri.EscapeDataString(DTABLE_UID) +"/mini/"+ dr.GetValue(3).ToString() +"\" border=\"0\"><br>"+ dr.GetValue(1).ToString() +"</a></td>");
+				sbhtml.Append("<td align=center><a href=\"show.aspx?user="+ this.Page.Server.UrlEncode(DTABLE_UID) +"&pid="+ dr.GetValue(0).ToString() +"\" target=\"showimg\" title=\""+ this.Page.Server.HtmlEncode(strme) +"\"><img src=\"img_user/"+ Uri.EscapeDataString(DTABLE_UID) +"/mini/"+ dr.GetValue(3).ToString() +"\" border=\"0\"><br>"+ this.Page.Server.HtmlEncode(dr.GetValue(1).ToString()) +"</a></td>");
 			}
 			dr.Close();
 

@@ -57,7 +57,7 @@ namespace DTable_App.DTablePhoto
 				myCommand.Dispose();
 				myOleDbConnection1.Close();
 				myOleDbConnection1.Dispose();
-				if (pid=="") sharecode.OutMsgBox("传入的参数不足",true);
+				if (!sharecode.IsNumeric(pid)) sharecode.OutMsgBox("传入的参数不足",true);
 			}
 			//添加相册
 			if (sortbtn=="xc")
@@ -66,8 +66,8 @@ namespace DTable_App.DTablePhoto
 				this.DTable1.Edit_FieldFormat="1||||||例如:“我的家庭”,或者“2004年”。不要使用符号|^2||||||对相册的一些简短的描述,少于50个字|^3||boolean|是|否||如果选择是,将允许所有人访问该相册|^4||||||允许个别的用户才能访问该相册,多个用户之间用英文逗号分隔|^5||autovalue|" + LoginUser + "||||";
 				DTable1.TableName="DTable_Photo_kind";
 				DTable1.Edit_EnablePostAndAddNewButton=false;
-				DTable1.Edit_AddFinish_Script="alert('添加相册完成！ ');window.location.replace('list.aspx?user="+ user + "');";
-				L_user.Text=user + "添加相册";
+				DTable1.Edit_AddFinish_Script="alert('添加相册完成！ ');window.location.replace('list.aspx?user="+ this.Page.Server.UrlEncode(user) + "');";
+				L_user.Text=HttpUtility.HtmlEncode(user) + "添加相册";
 				DTable1.Edit_EnableAdd=true;
 			}
 			//修改相册
@@ -79,8 +79,10 @@ namespace DTable_App.DTablePhoto
 				DTable1.Edit_EnablePostAndAddNewButton=false;
 				DTable1.Edit_EnableEdt=true;
 				DTable1.Edit_EnableAdd=false;
-				DTable1.Edit_UpdateFinish_Script="alert('更新相册完成！ ');window.location.replace('Imglist.aspx?user="+ user + "&Pid=" + pid + "&PName=" + pName + "');";
-				L_user.Text=user + "更新相册";
+				//只有相册的所有人才可以更新相册
+				DTable1.Edit_Restriction=" 所有人='" + LoginUser.Replace("'","''") +"'";
+				DTable1.Edit_UpdateFinish_Script="alert('更新相册完成！ ');window.location.replace('Imglist.aspx?user="+ this.Page.Server.UrlEncode(user) + "&Pid=" + this.Page.Server.UrlEncode(pid) + "&PName=" + this.Page.Server.UrlEncode(pName) + "');";
+				L_user.Text=HttpUtility.HtmlEncode(user) + "更新相册";
 			}
 			//删除相册
 			else if (sortbtn=="delete")
@@ -91,20 +93,20 @@ namespace DTable_App.DTablePhoto
 				//删除操作
 				SqlConnection myDataConn=new SqlConnection(sharecode.ConnStr);
 				SqlCommand myCommand=new SqlCommand("select 照片地址 from DTable_Photo where 类别=@pid and 发布人 =@user",myDataConn);
-				myCommand.Parameters.AddWithValue("@pid",pid);
+				myCommand.Parameters.AddWithValue("@pid",delxc);
 				myCommand.Parameters.AddWithValue("@user",LoginUser);
 				myDataConn.Open();
 				string msg="";
 				SqlDataReader myReader=myCommand.ExecuteReader();
-				if (myReader.Read())
+				while (myReader.Read())
 				{
 					string filename="";
 					try
 					{
 						filename=myReader.GetValue(0).ToString();
-						System.IO.File.Delete(this.Page.Server.MapPath("img_up/" + LoginUser + "/" + filename));//删除文件
+						System.IO.File.Delete(this.Page.Server.MapPath("img_user/" + LoginUser + "/" + filename));//删除文件
 						//文件同时生成的缩略图也删除
-						System.IO.File.Delete(this.Page.Server.MapPath("img_up/" + LoginUser + "/mini/" + filename));//删除文件
+						System.IO.File.Delete(this.Page.Server.MapPath("img_user/" + LoginUser + "/mini/" + filename));//删除文件
 					}
 					catch (Exception ex)
 					{
@@ -112,9 +114,12 @@ namespace DTable_App.DTablePhoto
 					}
 				}
 				myReader.Close();
-				myCommand.CommandText="delete from DTable_Photo_Kind where id=@pid and 所有人=@user";
+				//删除相册中的图片记录和相册
+				myCommand.CommandText="delete from DTable_Photo where 类别=@pid and 发布人=@user";
 				try
 				{
+					myCommand.ExecuteNonQuery();
+					myCommand.CommandText="delete from DTable_Photo_Kind where id=@pid and 所有人=@user";
 					myCommand.ExecuteNonQuery();
 				}
 				catch(Exception ex)
@@ -125,9 +130,9 @@ namespace DTable_App.DTablePhoto
 				myDataConn.Close();
 				myDataConn.Dispose();
 				if (msg!="")
-					this.Page.Response.Write("<script language=javascript>alert('相册删除完成!');window.open('list.aspx?user=" + user + "','_self','');</script>");
+					this.Page.Response.Write("<script language=javascript>alert('相册删除时发生了错误:" + msg.Replace("'","").Replace("\n","").Replace("\"","") + "');window.open('list.aspx?user=" + this.Page.Server.UrlEncode(user) + "','_self','');</script>");
 				else
-					this.Page.Response.Write("<script language=javascript>alert('相册删除完成!');window.open('list.aspx?user=" + user + "','_self','');</script>");
+					this.Page.Response.Write("<script language=javascript>alert('相册删除完成!');window.open('list.aspx?user=" + this.Page.Server.UrlEncode(user) + "','_self','');</script>");
 				this.Page.Response.End();
 			}
 			//删除图片
@@ -184,7 +189,7 @@ namespace DTable_App.DTablePhoto
 				myCommand.Dispose();
 				myDataConn.Close();
 				myDataConn.Dispose();
-				this.Page.Response.Write("<script language=javascript>alert('图片删除完成!" + msg + "');window.open('Imglist.aspx?user=" + user + "&PName=" + pName + "&Pid=" + pid + "','_parent','');</script>");
+				this.Page.Response.Write("<script language=javascript>alert('图片删除完成!" + msg + "');window.open('Imglist.aspx?user=" + this.Page.Server.UrlEncode(user) + "&PName=" + this.Page.Server.UrlEncode(pName) + "&Pid=" + this.Page.Server.UrlEncode(pid) + "','_parent','');</script>");
 				this.Page.Response.End();
 			}
 			//添加图片
@@ -194,10 +199,10 @@ namespace DTable_App.DTablePhoto
                 this.DTable1.Edit_FieldList="id,照片主题,说明,照片地址 as 上传图片,类别,本类首页显示,公开,允许用户,发布人";
 				this.DTable1.Edit_FieldFormat="1||||||一个简短的说明,少于20个字|^2||||||对图片的一些简短的描述,少于500个字|^3||urlfile|img_user/" + user + "/||img_user/" + user + "/mini/|上传图片|^4||autovalue|" + pid + "||||^5||boolean|是|否||如果选择是,本图片将作为分类的封面图片|^6||boolean|是|否||如果选择是,则所有人均可察看该图片,否则只有[允许用户]才能访问|^7||||||允许个别的用户才能访问该图片,多个用户之间用英文逗号分隔|^8||autovalue|" + LoginUser + "||||";
 				DTable1.TableName="DTable_Photo";
-				DTable1.Edit_AddFinish_Script="alert('添加图片完成！ ');window.location.replace('Imglist.aspx?user="+ user + "&pid=" + pid + "&PName=" +this.Page.Server.UrlEncode(pName) +"');";
+				DTable1.Edit_AddFinish_Script="alert('添加图片完成！ ');window.location.replace('Imglist.aspx?user="+ this.Page.Server.UrlEncode(user) + "&pid=" + this.Page.Server.UrlEncode(pid) + "&PName=" +this.Page.Server.UrlEncode(pName) +"');";
 				DTable1.Edit_EnablePostAndAddNewButton=false;
 				DTable1.Edit_EnableAdd=true;
-				L_user.Text=user + "添加图片";
+				L_user.Text=HttpUtility.HtmlEncode(user) + "添加图片";
 			}
 			//修改图片
 			else if (sortbtn=="update")
@@ -208,10 +213,10 @@ namespace DTable_App.DTablePhoto
 				DTable1.TableName="DTable_Photo";
 				//只有上传者和允许者才可以更新图片
 				DTable1.Edit_Restriction=" 发布人='" + LoginUser +"'";
-				DTable1.Edit_UpdateFinish_Script="alert('更新图片完成！ ');window.location.replace('Imglist.aspx?user="+ user + "&pid=" + pid + "&PName=" + pName + "');";
+				DTable1.Edit_UpdateFinish_Script="alert('更新图片完成！ ');window.location.replace('Imglist.aspx?user="+ this.Page.Server.UrlEncode(user) + "&pid=" + this.Page.Server.UrlEncode(pid) + "&PName=" + this.Page.Server.UrlEncode(pName) + "');";
 				DTable1.Edit_EnableAdd=false;
 				DTable1.Edit_EnableEdt=true;
-				L_user.Text=user + "更新图片";
+				L_user.Text=HttpUtility.HtmlEncode(user) + "更新图片";
 			}
 	
 			DTable1.List_SQL="select count(*) from DTable_Photo";

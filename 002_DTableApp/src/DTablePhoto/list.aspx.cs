@@ -115,7 +115,7 @@ namespace DTable_App.DTablePhoto
 			{
 				strme=dr.GetValue(2).ToString().Replace("<br>","").Replace("'","")+"\n发布："+ dr.GetValue(5).ToString() +"\n点击："+ dr.GetValue(4).ToString();
 
-				sbhtml.Append("<td align=center><img src=\"img_user/"+ Uri.EscapeDataString(DTABLE_UID) +"/mini/"+ dr.GetValue(3).ToString() +"\" border=\"0\"><br>"+ dr.GetValue(1).ToString() +"["+ dr.GetValue(6).ToString() +"]</td>");
+				sbhtml.Append("<td align=center><img src=\"img_user/"+ Uri.EscapeDataString(DTABLE_UID) +"/mini/"+ dr.GetValue(3).ToString() +"\" border=\"0\"><br>"+ this.Page.Server.HtmlEncode(dr.GetValue(1).ToString()) +"["+ this.Page.Server.HtmlEncode(dr.GetValue(6).ToString()) +"]</td>");
 			}
 			dr.Close();
 

@@ -39,6 +39,7 @@ namespace DTable_App.DTablePhoto
 			string Sqlstucom="";			
 			string ImgKind="";
 			string PName="";
+			string Publisher="";
 
 			
 			if ((sharecode.IsNumeric(Pid)==false)||(User==""))  sharecode.OutMsgBox("传入的参数有误",true);
@@ -63,12 +64,13 @@ namespace DTable_App.DTablePhoto
 			{
 				PName=myReader.GetValue(7).ToString();
 				ImgKind=myReader.GetValue(11).ToString();
-				L_fbr.Text=myReader.GetValue(5).ToString();
+				Publisher=myReader.GetValue(5).ToString();
+				L_fbr.Text=HttpUtility.HtmlEncode(Publisher);
 				L_dj.Text=myReader.GetValue(4).ToString()+"次";
 				L_fbsj.Text=myReader.GetDateTime(6).ToString("yyyy年MM月dd日 HH时mm分");
-				L_xc.Text=PName;
-				L_sm.Text=myReader.GetValue(2).ToString();
-				L_zt.Text=myReader.GetValue(1).ToString();
+				L_xc.Text=HttpUtility.HtmlEncode(PName);
+				L_sm.Text=HttpUtility.HtmlEncode(myReader.GetValue(2).ToString());
+				L_zt.Text=HttpUtility.HtmlEncode(myReader.GetValue(1).ToString());
 				string strFilePath=myReader.GetValue(3).ToString();
 				string strImgUrl=HttpUtility.HtmlEncode("img_user/"+User+"/"+strFilePath);
 				L_img.Text="<a href=\""+strImgUrl+"\" target=_blank><img src=\""+strImgUrl+"\" border=0 width=100% id=\"thisimg\"></a><script language=javascript>parent.document.all.showimg.height=document.all.thisimg.height+400;</script>";
@@ -124,12 +126,12 @@ namespace DTable_App.DTablePhoto
 			myConn.Dispose();
 			//管理按钮
 
-			if (ThisUser==User)  //该用户为本人
+			if (ThisUser==User && ThisUser==Publisher)  //该用户为本人并且是图片的发布人
 			{
-				string strPid=HttpUtility.HtmlEncode(Pid);
-				string strPName=HttpUtility.HtmlEncode(PName);
-				string strUser=HttpUtility.HtmlEncode(User);
-				string strKind=HttpUtility.HtmlEncode(ImgKind);
+				string strPid=this.Page.Server.UrlEncode(Pid);
+				string strPName=this.Page.Server.UrlEncode(PName);
+				string strUser=this.Page.Server.UrlEncode(User);
+				string strKind=this.Page.Server.UrlEncode(ImgKind);
 				L_mg.Text="<a href=\"add.aspx?type=update&meditid="+strPid+"&PName="+strPName+"&user="+strUser+"&lb="+strKind+"\" target=\"_parent\">更新</a> | <a href=\"add.aspx?type=del&delid="+strPid+"&PName="+strPName+"&user="+strUser+"&lb="+strKind+"\" onclick=\"{if(confirm('即将删除本图片并且不可恢复,是否继续(按取消放弃删除)?')){return true;}return false;}\" target=\"_parent\">删除</a> | <a href=\"add.aspx?addnew=true&type=tp&PName="+strPName+"&user="+strUser+"&lb="+strKind+"\" target=\"_parent\">上传</a>";
 			}
 	

@@ -28,7 +28,7 @@ private void Page_Load(object sender, System.EventArgs e)
 
  DTable1.Show_FieldFormat = "";
  DTable1.Edit_FieldList = "id,姓名,密码,个人喜好,是否党员,出生日期,电子邮件"; //指定显示及编辑哪些字段
- DTable1.Edit_FieldFormat = "1||userid|姓名|2|12|请输入合法的英文字母和数字|style='width=100%'|^3||checkboxlist|select 技术,技术,类别 from 技术 order by 类别|||选择您喜欢的技术,非必填项|^4||boolean|是|否|||||^5||datetime|||||^6||email||||||";
+ DTable1.Edit_FieldFormat = "1||userid|姓名|2|12|请输入合法的英文字母和数字|style='width=100%'|^3||checkboxlist|select 技术,技术,类别 from 技术 order by 类别|||选择您喜欢的技术,非必填项|^4||boolean|是|否|||||^5||datetime|||||^6||email||||||^2||password|md5|1|20|||";
  DTable1.Edit_EnableAdd = true;
  DTable1.Edit_EnableEdt = true;
  DTable1.ShowBtn_All = true;

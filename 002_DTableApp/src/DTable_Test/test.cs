@@ -17,7 +17,7 @@ namespace DTable_App.DTable_Test
 	{
 		protected System.Web.UI.WebControls.Label Label1;
 
-		private static string strouttext="";
+		private string strouttext="";
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			SqlConnection Conn1=new SqlConnection(sharecode.DataconnectString);
@@ -71,7 +71,7 @@ namespace DTable_App.DTable_Test
 			
 			foreach (DataRowView drv in tempDV)
 			{
-				strouttext=strouttext+"<option value="+drv[strIndexColumn]+BodyBgcolor+">"+isFalg+"─"+drv[strTextColumn].ToString()+"</option>";
+				strouttext=strouttext+"<option value="+drv[strIndexColumn]+BodyBgcolor+">"+isFalg+"─"+HttpUtility.HtmlEncode(drv[strTextColumn].ToString())+"</option>";
 				MakeTree(dtNodeSets,strParentColumn,drv[strIndexColumn].ToString(),strIndexColumn,strTextColumn,i);
 			}
 			i--;

@@ -12,6 +12,7 @@ namespace DTable_App.admin {
 	
 		private void Page_Load(object sender, System.EventArgs e) {
 			sharecode.CheckAdmin();
+			sharecode.CheckAdminQx("论坛帖子管理");
 			DTable1.ConnStr = sharecode.ConnStr;
 			DTable1.TableName = "DTable_BBS";
 			DTable1.AdminMode = true;

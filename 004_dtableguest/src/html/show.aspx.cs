@@ -41,7 +41,7 @@ namespace dtableguest.html
 			this.DTable1.Page_Size=6;
 			this.DTable1.Page_Pos=2;
 			this.DTable1.Edit_EnableAdd=true;
-            this.DTable1.Edit_EnableEdt=true;
+            this.DTable1.Edit_EnableEdt=(Session["user"]!=null);	//只有登录后台的管理员可以修改留言
 			this.DTable1.Search_Mode=2;
 			this.DTable1.Search="标题_dtablestring|标题|like^内容_dtablestring|内容|like";
 

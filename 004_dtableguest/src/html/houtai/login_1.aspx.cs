@@ -48,6 +48,8 @@ namespace dtableguest.html.houtai
 				string dbpass="";
 				if(MydataReader1.Read())
 					dbpass=MydataReader1.GetString(2);			//从数据库取出密码
+				MydataReader1.Close();
+				MyCN1.Close();
 				
 				Page.Response.Write (md5Pwd);					//输出加密后的字符串。
 
