@@ -209,10 +209,10 @@ namespace DTable_App.DTablePhoto
 			{
 				if (!IsInFolder("img_user/", "img_user/" + user + "/")) sharecode.OutMsgBox("传入的参数不足",true);
 				this.DTable1.Edit_FieldList="id,照片主题,说明,照片地址 as 更新图片,类别,本类首页显示,公开,允许用户,发布人";
-				this.DTable1.Edit_FieldFormat="1||||||一个简短的说明,少于20个字|^2||||||对图片的一些简短的描述,少于500个字|^3||urlfile|img_user/" + user + "/||img_user/" + user + "/mini/|上传图片|^4||dbselectvalue|select id,照片类别 from DTable_photo_kind where 所有人='" + LoginUser+ "'||||^5||boolean|是|否||如果选择是,本图片将作为分类的封面图片|^6||boolean|是|否||如果选择是,则所有人均可察看该图片,否则只有[允许用户]才能访问|^7||||||允许个别的用户才能访问该图片,多个用户之间用英文逗号分隔|^8||autovalue|" + LoginUser + "||||";
+				this.DTable1.Edit_FieldFormat="1||||||一个简短的说明,少于20个字|^2||||||对图片的一些简短的描述,少于500个字|^3||urlfile|img_user/" + user + "/||img_user/" + user + "/mini/|上传图片|^4||dbselectvalue|select id,照片类别 from DTable_photo_kind where 所有人='" + LoginUser.Replace("'","''")+ "'||||^5||boolean|是|否||如果选择是,本图片将作为分类的封面图片|^6||boolean|是|否||如果选择是,则所有人均可察看该图片,否则只有[允许用户]才能访问|^7||||||允许个别的用户才能访问该图片,多个用户之间用英文逗号分隔|^8||autovalue|" + LoginUser + "||||";
 				DTable1.TableName="DTable_Photo";
 				//只有上传者和允许者才可以更新图片
-				DTable1.Edit_Restriction=" 发布人='" + LoginUser +"'";
+				DTable1.Edit_Restriction=" 发布人='" + LoginUser.Replace("'","''") +"'";
 				DTable1.Edit_UpdateFinish_Script="alert('更新图片完成！ ');window.location.replace('Imglist.aspx?user="+ this.Page.Server.UrlEncode(user) + "&pid=" + this.Page.Server.UrlEncode(pid) + "&PName=" + this.Page.Server.UrlEncode(pName) + "');";
 				DTable1.Edit_EnableAdd=false;
 				DTable1.Edit_EnableEdt=true;
