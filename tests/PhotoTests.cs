@@ -99,10 +99,8 @@ public class PhotoTests
 		Assert.Equal(System.Net.HttpStatusCode.NotFound, me.Last.StatusCode);
 		Assert.Equal(before - 1, photoCount());
 
-		Site named = new Site();                                                            // a member whose name holds a quote
-		string user = "o'b" + Site.Stamp.Substring(0, 6);
-		named.PostFiles("/register/reg.aspx?addnew=true", new[] { ("field1", user), ("field2", "secret1"), ("field3", "1"), ("field4", "ob@example.cn"), Site.Submit });
-		ForumTests.SignIn(named, user, "secret1");
-		Assert.Contains("没有找到可以编辑的记录", named.Get("/DTablePhoto/add.aspx?type=update&meditid=1&PName=x&user=" + Site.Enc("/", user) + "&lb=1"));
+		string user = "o'b" + Site.Stamp.Substring(0, 6);                                   // a member whose name holds a quote
+		new Site().PostFiles("/register/reg.aspx?addnew=true", new[] { ("field1", user), ("field2", "secret1"), ("field3", "1"), ("field4", "ob@example.cn"), Site.Submit });
+		Assert.Contains("没有找到可以编辑的记录", Member(user, "secret1").Get("/DTablePhoto/add.aspx?type=update&meditid=1&PName=x&user=" + Site.Enc("/", user) + "&lb=1"));
 	}
 }
