@@ -15,7 +15,7 @@ namespace dmenu
 	public class Dmenu : System.Web.UI.WebControls.WebControl
 	{
 		private string DataconnectString="data source=localhost;integrated security=sspi;initial catalog=myweb";
-		private string TabelName="menu_tb";
+		private string TableName="menu_tb";
 		private string IdFieldName="menu_id";
 		private string TitleFieldName="menu_name";
 		private string ParentFieldName="parent_id";
@@ -309,11 +309,11 @@ namespace dmenu
 		{
 			get
 			{
-				return this.TabelName;
+				return this.TableName;
 			}
 			set
 			{
-				this.TabelName=value;
+				this.TableName=value;
 			}
 		}
 
@@ -376,28 +376,28 @@ namespace dmenu
 			string strdmenujslastart="";
 			string s_url="";
 			bool Enablepid=false;
-			int Enablebid=-1;
+			int menulevel=-1;
 			string strPlaceHolderTable="";
 
 
-			string parent_id="(select min("+ParentFieldName+") from "+TabelName+")";
+			string parent_id="(select min("+ParentFieldName+") from "+TableName+")";
 			if (Page.Request.QueryString["parentid"]!=null)
 			{
 				parent_id=Convert.ToInt32(Page.Request.QueryString["parentid"].ToString()).ToString();
 				Enablepid=true;
 			}
 			if (Page.Request.QueryString["parentdi"]!=null)
-				Enablebid=Convert.ToInt32(Page.Request.QueryString["parentdi"].ToString());
-			Enablebid=Enablebid+1;
+				menulevel=Convert.ToInt32(Page.Request.QueryString["parentdi"].ToString());
+			menulevel=menulevel+1;
 
 			SqlConnection myConnection=new SqlConnection(DataconnectString);
 			myConnection.Open();
 
 			string SQLstr="";
 			if ((this._List_OpenedImgFieldName!="")&&(this._List_ClosedImgFieldName!=""))
-				SQLstr="select "+IdFieldName+","+TitleFieldName+","+ParentFieldName+","+DescriptionFieldName+","+UrlFieldName+","+_List_OpenedImgFieldName+","+_List_ClosedImgFieldName+" from "+TabelName+" where "+ParentFieldName+"="+parent_id+"";
+				SQLstr="select "+IdFieldName+","+TitleFieldName+","+ParentFieldName+","+DescriptionFieldName+","+UrlFieldName+","+_List_OpenedImgFieldName+","+_List_ClosedImgFieldName+" from "+TableName+" where "+ParentFieldName+"="+parent_id+"";
 			else
-				SQLstr="select "+IdFieldName+","+TitleFieldName+","+ParentFieldName+","+DescriptionFieldName+","+UrlFieldName+" from "+TabelName+" where "+ParentFieldName+"="+parent_id+"";
+				SQLstr="select "+IdFieldName+","+TitleFieldName+","+ParentFieldName+","+DescriptionFieldName+","+UrlFieldName+" from "+TableName+" where "+ParentFieldName+"="+parent_id+"";
 
 
 			
@@ -406,14 +406,14 @@ namespace dmenu
 			SqlDataAdapter myCommand=new SqlDataAdapter(SQLstr,myConnection);
 			DataSet myDataset=new DataSet();
 			myCommand.Fill(myDataset,"dset");
-			DataTable PublicTable=myDataset.Tables["dset"];
+			DataTable MenuTable=myDataset.Tables["dset"];
 			myDataset.Dispose();
 			myCommand.Dispose();
 
 
 
 			///////////////////////////////////////////////////////
-			SQLstr="select "+IdFieldName+","+TitleFieldName+","+ParentFieldName+","+DescriptionFieldName+","+UrlFieldName+" from "+TabelName+"";
+			SQLstr="select "+IdFieldName+","+TitleFieldName+","+ParentFieldName+","+DescriptionFieldName+","+UrlFieldName+" from "+TableName+"";
 			myCommand=new SqlDataAdapter(SQLstr,myConnection);
 			myDataset=new DataSet();
 			myCommand.Fill(myDataset,"dset");
@@ -422,23 +422,23 @@ namespace dmenu
 			myDataset.Dispose();
 
 			//菜单的层数不会超过菜单项的总数
-			if (Enablebid>ChildTable.Rows.Count)
-				Enablebid=ChildTable.Rows.Count;
-			if (Enablebid>0)
+			if (menulevel>ChildTable.Rows.Count)
+				menulevel=ChildTable.Rows.Count;
+			if (menulevel>0)
 			{
-				for (int i = 0; i < Enablebid; i++)
+				for (int i = 0; i < menulevel; i++)
 					strPlaceHolderTable+=this.strplaceholder;
 			}
-			for (int i=0;i<PublicTable.Rows.Count;i++)
+			for (int i=0;i<MenuTable.Rows.Count;i++)
 			{
-				string strlist_openedimgfieldname=this.stropenimg;
-				string strlist_closedimgfieldname=this.strcloseimg;
-				if (PublicTable.Columns.Count==7)
+				string stritemopenimg=this.stropenimg;
+				string stritemcloseimg=this.strcloseimg;
+				if (MenuTable.Columns.Count==7)
 				{
-					if (!PublicTable.Rows[i].IsNull(5)) strlist_openedimgfieldname=PublicTable.Rows[i][5].ToString();
-					else strlist_openedimgfieldname=this.stropenimg;
-					if (!PublicTable.Rows[i].IsNull(6)) strlist_closedimgfieldname=PublicTable.Rows[i][6].ToString();
-					else strlist_closedimgfieldname=this.strcloseimg;
+					if (!MenuTable.Rows[i].IsNull(5)) stritemopenimg=MenuTable.Rows[i][5].ToString();
+					else stritemopenimg=this.stropenimg;
+					if (!MenuTable.Rows[i].IsNull(6)) stritemcloseimg=MenuTable.Rows[i][6].ToString();
+					else stritemcloseimg=this.strcloseimg;
 				}
 
 
@@ -447,24 +447,24 @@ namespace dmenu
 				s_eqid="";
 				s_des="";
 				s_url="";
-				if (!PublicTable.Rows[i].IsNull(0)) s_id=PublicTable.Rows[i][0].ToString();
-				if (!PublicTable.Rows[i].IsNull(1)) s_title=PublicTable.Rows[i][1].ToString();
-				if (!PublicTable.Rows[i].IsNull(2)) s_eqid=PublicTable.Rows[i][2].ToString();
-				if (!PublicTable.Rows[i].IsNull(3)) s_des=PublicTable.Rows[i][3].ToString();
-				if (!PublicTable.Rows[i].IsNull(4)) s_url=PublicTable.Rows[i][4].ToString();
+				if (!MenuTable.Rows[i].IsNull(0)) s_id=MenuTable.Rows[i][0].ToString();
+				if (!MenuTable.Rows[i].IsNull(1)) s_title=MenuTable.Rows[i][1].ToString();
+				if (!MenuTable.Rows[i].IsNull(2)) s_eqid=MenuTable.Rows[i][2].ToString();
+				if (!MenuTable.Rows[i].IsNull(3)) s_des=MenuTable.Rows[i][3].ToString();
+				if (!MenuTable.Rows[i].IsNull(4)) s_url=MenuTable.Rows[i][4].ToString();
 
 				ChildTable.DefaultView.RowFilter=ParentFieldName+"="+Convert.ToInt32(s_id);
 
 				eleMenuChild=eleMenuChild+"<TABLE "+TableStyle+"><TR "+TrStyle+"  onmouseover='Dmenu_tr_onmouseover(this)' onmouseout='Dmenu_tr_onmouseout(this)'><TD align='left' width='*'>";
-				strdmenujslastart=strdmenujslastart+"var openimg"+s_id+"=\""+strlist_openedimgfieldname+"\";var closeimg"+s_id+"=\""+ strlist_closedimgfieldname +"\";";
+				strdmenujslastart=strdmenujslastart+"var openimg"+s_id+"=\""+stritemopenimg+"\";var closeimg"+s_id+"=\""+ stritemcloseimg +"\";";
 				if (ChildTable.DefaultView.Count>0)
 				{
-					eleMenuChild=eleMenuChild+Convert.ToString(strPlaceHolderTable)+"<IMG id='dmenufollowImg"+s_id+"' style='CURSOR: hand' onclick='dmenuloadThreadFollow("+s_id+","+Enablebid+")' src='"+ strlist_openedimgfieldname+"' loaded='no'>";						
-					s_title="<span onclick='dmenuloadThreadFollow("+s_id+","+Enablebid+")' loaded='no'  style='CURSOR: hand'>"+s_title+"</span>";
+					eleMenuChild=eleMenuChild+strPlaceHolderTable+"<IMG id='dmenufollowImg"+s_id+"' style='CURSOR: hand' onclick='dmenuloadThreadFollow("+s_id+","+menulevel+")' src='"+ stritemopenimg+"' loaded='no'>";						
+					s_title="<span onclick='dmenuloadThreadFollow("+s_id+","+menulevel+")' loaded='no'  style='CURSOR: hand'>"+s_title+"</span>";
 				}
 				else
 				{
-					eleMenuChild=eleMenuChild+Convert.ToString(strPlaceHolderTable)+"<IMG id='dmenufollowImg"+s_id+"' style='CURSOR: hand' src='" + strlist_closedimgfieldname + "'>";
+					eleMenuChild=eleMenuChild+strPlaceHolderTable+"<IMG id='dmenufollowImg"+s_id+"' style='CURSOR: hand' src='" + stritemcloseimg + "'>";
 				}
 
 				if (this._EnableShowNo)
@@ -475,9 +475,9 @@ namespace dmenu
 				else
 				eleMenuChild=eleMenuChild+s_title+"</TD></TR>";
 
-				eleMenuChild=eleMenuChild+"<TR id='dmenufollow"+s_id+"' style='DISPLAY: none'><TD id='dmenufollowTd"+s_id+"'><DIV onclick=dmenuloadThreadFollow("+s_id+","+Enablebid+") "+stropenstyle+">"+this.stropentext+"</DIV></TD></TR></TABLE>"; 
+				eleMenuChild=eleMenuChild+"<TR id='dmenufollow"+s_id+"' style='DISPLAY: none'><TD id='dmenufollowTd"+s_id+"'><DIV onclick=dmenuloadThreadFollow("+s_id+","+menulevel+") "+stropenstyle+">"+this.stropentext+"</DIV></TD></TR></TABLE>"; 
 			}
-			PublicTable.Dispose();
+			MenuTable.Dispose();
 			ChildTable.Dispose();
 			myConnection.Close();
 			myConnection.Dispose();
