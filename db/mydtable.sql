@@ -1,4 +1,4 @@
--- 数据库 mydtable：005_mydtable 的两个页面用的属性表和1997年产品销售额，以及演示数据。
+-- 数据库 mydtable：应用 /mydtable/ 的两个页面用的属性表和1997年产品销售额，以及演示数据。
 -- 在 db/setup.sql 之后载入：psql -v ON_ERROR_STOP=1 -d mydtable -f db/setup.sql -f db/mydtable.sql
 -- 每个表的第一列是它的主键(表格控件把第0列当作主键)。
 
