@@ -27,7 +27,7 @@ namespace mydtable
             }
 
 
-            this.DTable1.DataConnectString = global::mydtable.sharecode.DataconnectString;//数据连接
+            this.DTable1.DataConnectString = sharecode.DataconnectString;//数据连接
 
             this.DTable1.TableName = "属性";//表名
             this.DTable1.List_SqlText = "select sx_id,属性,分类 from 属性 order by sx_id";//操作数据表的SQL语句,注意:从表要在前面加上有效的主键标识

@@ -10,7 +10,6 @@ namespace mydtable
 	public class SalesPage : System.Web.UI.Page
 	{
 		protected dtable.dTable DTable1;
-		#region Web 窗体设计器生成的代码
 		private void Page_Load(object sender, System.EventArgs e)
 		{
             // Editing and deleting are switched on only when the session user is "demoadmin".
@@ -23,7 +22,7 @@ namespace mydtable
             }
 
 
-            this.DTable1.DataConnectString = global::mydtable.sharecode.DataconnectString;//数据连接
+            this.DTable1.DataConnectString = sharecode.DataconnectString;//数据连接
 
             this.DTable1.TableName = "[1997年产品销售额]";//表名
             this.DTable1.List_SqlText = "select * from [1997年产品销售额]";//操作数据表的SQL语句
@@ -37,6 +36,7 @@ namespace mydtable
 
 		}
 		
+		#region Web 窗体设计器生成的代码
 		protected override void OnInit(EventArgs e)
 		{
 			//
