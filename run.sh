@@ -19,7 +19,7 @@ as_postgres() {
 }
 
 build() {
-	for p in 002_DTableApp/DTable_App.csproj 004_dtableguest/dtableguest.csproj mydtable/mydtable.csproj; do
+	for p in 002_DTableApp/DTable_App.csproj dtableguest/dtableguest.csproj mydtable/mydtable.csproj; do
 		dotnet build "$p" -nologo -v q
 	done
 }
@@ -85,7 +85,7 @@ EOF
 	mkdir -p "$RUN/tmp"
 	cd "$RUN"
 	TMPDIR="$RUN/tmp" MONO_IOMAP=all nohup fastcgi-mono-server4 \
-		"/applications=/:$ROOT/002_DTableApp/src,/dtableguest:$ROOT/004_dtableguest/src,/mydtable:$ROOT/mydtable/src" \
+		"/applications=/:$ROOT/002_DTableApp/src,/dtableguest:$ROOT/dtableguest/src,/mydtable:$ROOT/mydtable/src" \
 		"/socket=tcp:127.0.0.1:$FCGI_PORT" >"$RUN/fastcgi.log" 2>&1 &
 	echo $! >"$RUN/fastcgi.pid"
 	cd "$ROOT"

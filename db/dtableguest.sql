@@ -1,4 +1,4 @@
--- 数据库 dtableguest：独立留言板(004_dtableguest)的留言、表情和管理员密码表，以及演示数据。
+-- 数据库 dtableguest：独立留言板(应用 /dtableguest/)的留言、表情和管理员密码表，以及演示数据。
 -- 在 db/setup.sql 之后载入：psql -v ON_ERROR_STOP=1 -d dtableguest -f db/setup.sql -f db/dtableguest.sql
 -- 每个表的第一列是它的主键(表格控件把第0列当作主键)。密码存为明文的MD5(大写十六进制)。
 
