@@ -3,7 +3,7 @@ using Xunit;
 
 namespace DTableTests;
 
-// The back office's pages, permissions and file managers, and the guest book of 002/003.
+// The back office's pages, permissions and file managers, and the guest book with its back-office pages.
 public class BackOfficeTests
 {
 	readonly Site site = new Site();
