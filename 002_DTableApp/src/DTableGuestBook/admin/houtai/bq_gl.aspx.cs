@@ -14,8 +14,7 @@ namespace DTableGuestBook.admin.houtai
 		protected dtable.dTable DTable1;  
 		private void Page_Load(object sender, System.EventArgs e)
 		{  
-			string strConn="data source=localhost;integrated security=sspi;initial catalog=DTable_App";  
-			DTable1.ConnStr=strConn;  
+			DTable1.ConnStr="data source=localhost;integrated security=sspi;initial catalog=DTable_App";  
 			DTable1.TableName="留言表情";  
 			DTable1.List_SQL="select bq_id,表情,表情说明 from 留言表情 order by bq_id desc";  
 			DTable1.Edit_EnableAdd=true;  

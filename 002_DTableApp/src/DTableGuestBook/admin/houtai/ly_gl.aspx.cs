@@ -10,8 +10,7 @@ namespace DTableGuestBook.admin.houtai
 		protected dtable.dTable DTable1;  
 		private void Page_Load(object sender, System.EventArgs e)
 		{  
-			string strConn="data source=localhost;integrated security=sspi;initial catalog=DTable_App";  
-			DTable1.ConnStr=strConn;  
+			DTable1.ConnStr="data source=localhost;integrated security=sspi;initial catalog=DTable_App";  
 			DTable1.TableName="留言板";  
 			DTable1.List_SQL="select a.ly_id,a.标题,a.作者,a.电子邮件,a.日期,a.注销 from 留言板 a order by a.ly_id desc";  
 
