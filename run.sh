@@ -19,7 +19,7 @@ as_postgres() {
 }
 
 build() {
-	for p in 002_DTableApp/DTable_App.csproj dtableguest/dtableguest.csproj mydtable/mydtable.csproj; do
+	for p in DTable_App/DTable_App.csproj dtableguest/dtableguest.csproj mydtable/mydtable.csproj; do
 		dotnet build "$p" -nologo -v q
 	done
 }
@@ -60,7 +60,7 @@ http {
 	server {
 		listen 127.0.0.1:$PORT;
 		absolute_redirect off;
-		root $ROOT/002_DTableApp/src;
+		root $ROOT/DTable_App/src;
 		fastcgi_param QUERY_STRING \$query_string;
 		fastcgi_param REQUEST_METHOD \$request_method;
 		fastcgi_param CONTENT_TYPE \$content_type;
@@ -85,7 +85,7 @@ EOF
 	mkdir -p "$RUN/tmp"
 	cd "$RUN"
 	TMPDIR="$RUN/tmp" MONO_IOMAP=all nohup fastcgi-mono-server4 \
-		"/applications=/:$ROOT/002_DTableApp/src,/dtableguest:$ROOT/dtableguest/src,/mydtable:$ROOT/mydtable/src" \
+		"/applications=/:$ROOT/DTable_App/src,/dtableguest:$ROOT/dtableguest/src,/mydtable:$ROOT/mydtable/src" \
 		"/socket=tcp:127.0.0.1:$FCGI_PORT" >"$RUN/fastcgi.log" 2>&1 &
 	echo $! >"$RUN/fastcgi.pid"
 	cd "$ROOT"
