@@ -26,7 +26,7 @@ namespace DTable_App.DTableBBS
 			L_bbsname.Text = sharecode.strBBSName;
 
 			string strColumn=sharecode.GetQueryStringValue("b");
-			string i = sharecode.GetQueryStringValue("id");
+			string strId = sharecode.GetQueryStringValue("id");
 			string op=sharecode.GetQueryStringValue("op");
 
 			string strUser = sharecode.GetSessionValue(sharecode.strUserSName);
@@ -34,16 +34,16 @@ namespace DTable_App.DTableBBS
 			if ((strUser=="") && (strSuperAdmin==""))
 				sharecode.OutMsgBox("请登录后再进行管理操作",true);
 
-			SqlConnection myOleDbConnection1=new SqlConnection(sharecode.ConnStr);
+			SqlConnection mySqlConnection1=new SqlConnection(sharecode.ConnStr);
 			string strResult="";
 		
 				if (strSuperAdmin.Length==0)
 					if (strColumn!="")
 					{
 						//检查版主,版主或者作者可以对本帖进行操作,查看其中的版主是否有，栏目标题是什么
-						SqlCommand myCommand=new SqlCommand("select id,版主,栏目名称 from DTable_BBS_Board where id=@b",myOleDbConnection1);
+						SqlCommand myCommand=new SqlCommand("select id,版主,栏目名称 from DTable_BBS_Board where id=@b",mySqlConnection1);
 						myCommand.Parameters.AddWithValue("@b",strColumn);
-						myOleDbConnection1.Open();
+						mySqlConnection1.Open();
 						SqlDataReader myReader1 = myCommand.ExecuteReader();
 						string strBoardUser="";
 				
@@ -55,11 +55,11 @@ namespace DTable_App.DTableBBS
 						}
 						myReader1.Close();
 						myCommand.Dispose();
-						myOleDbConnection1.Close();
+						mySqlConnection1.Close();
 						//版主和作者
-						if (Convert.ToString("," +strBoardUser + ",").IndexOf("," + strUser + ",")<0)
+						if (("," +strBoardUser + ",").IndexOf("," + strUser + ",")<0)
 						{
-							myOleDbConnection1.Dispose();
+							mySqlConnection1.Dispose();
 							sharecode.OutMsgBox("您没有权限进行管理",true);
 						}
 					}
@@ -155,7 +155,7 @@ namespace DTable_App.DTableBBS
 				this.DTable1.List_Sty_Table="width=\"100%\" height=\"28\" border=\"1\" align=\"center\" cellPadding=\"3\" cellSpacing=\"0\" borderColor=\"#111111\" borderColorLight=\"#666688\" borderColorDark=\"#666688\" style=\"BORDER-COLLAPSE: collapse\"";
 				this.DTable1.List_Sty_Row2="bgcolor=\"#eef3f9\"";
 				this.DTable1.List_Sty_Row1="";
-				this.DTable1.Edit_UpdateFinish_Script="alert('更新帖子成功!');window.open('show.aspx?addnew=true&rMviewid=" + HttpUtility.UrlEncode(i) + "','_self','');";
+				this.DTable1.Edit_UpdateFinish_Script="alert('更新帖子成功!');window.open('show.aspx?addnew=true&rMviewid=" + HttpUtility.UrlEncode(strId) + "','_self','');";
 				
 				L_list.Text="更新帖子";
 				
@@ -164,25 +164,25 @@ namespace DTable_App.DTableBBS
 			//执行
 			if (this.DTable1.Enabled == false)
 			{
-				myOleDbConnection1.Open();
-				SqlCommand myOleDbCommand=new SqlCommand(strSql,myOleDbConnection1);
-				myOleDbCommand.Parameters.AddWithValue("@id",i);
-				myOleDbCommand.Parameters.AddWithValue("@b",strColumn);
+				mySqlConnection1.Open();
+				SqlCommand mySqlCommand=new SqlCommand(strSql,mySqlConnection1);
+				mySqlCommand.Parameters.AddWithValue("@id",strId);
+				mySqlCommand.Parameters.AddWithValue("@b",strColumn);
 				try
 				{
-					myOleDbCommand.ExecuteNonQuery();
+					mySqlCommand.ExecuteNonQuery();
 				}
 				catch
 				{
-					myOleDbCommand.Dispose();
-                    myOleDbConnection1.Close();
-                    myOleDbConnection1.Dispose();
+					mySqlCommand.Dispose();
+                    mySqlConnection1.Close();
+                    mySqlConnection1.Dispose();
                     sharecode.OutMsgBox("执行" + strResult + "失败",true);
 				}
 				
-				myOleDbCommand.Dispose();
-				myOleDbConnection1.Close();
-				myOleDbConnection1.Dispose();
+				mySqlCommand.Dispose();
+				mySqlConnection1.Close();
+				mySqlConnection1.Dispose();
                 this.Page.Response.Write("<script language=javascript>alert('" + strResult  + "成功!');window.open('list.aspx?DTable_b=" + HttpUtility.UrlEncode(strColumn)  + "','_self','');</script>");
 			}
 

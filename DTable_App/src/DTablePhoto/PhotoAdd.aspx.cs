@@ -45,9 +45,9 @@ namespace DTable_App.DTablePhoto
 			{
 
 				//此处的Name隐含着一个Name只能是同一个用户创建，因此这里的问题是如果没有唯一此值可能出错
-				SqlConnection myOleDbConnection1=new SqlConnection(sharecode.ConnStr);
-				myOleDbConnection1.Open();
-				SqlCommand myCommand=new SqlCommand("select top 1 id from DTable_photo_kind where 所有人=@user and 照片类别=@pname", myOleDbConnection1);
+				SqlConnection mySqlConnection1=new SqlConnection(sharecode.ConnStr);
+				mySqlConnection1.Open();
+				SqlCommand myCommand=new SqlCommand("select top 1 id from DTable_photo_kind where 所有人=@user and 照片类别=@pname", mySqlConnection1);
 				myCommand.Parameters.AddWithValue("@user",user);
 				myCommand.Parameters.AddWithValue("@pname",pName);
 				SqlDataReader myReader1 = myCommand.ExecuteReader();
@@ -55,8 +55,8 @@ namespace DTable_App.DTablePhoto
 					pid=myReader1.GetValue(0).ToString();
 				myReader1.Close();
 				myCommand.Dispose();
-				myOleDbConnection1.Close();
-				myOleDbConnection1.Dispose();
+				mySqlConnection1.Close();
+				mySqlConnection1.Dispose();
 				if (!sharecode.IsNumeric(pid)) sharecode.OutMsgBox("传入的参数不足",true);
 			}
 			//添加相册
