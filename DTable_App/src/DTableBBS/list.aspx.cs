@@ -48,7 +48,7 @@ namespace DTable_App.DTableBBS
 			else
 				L_searchme.Text="";
 				
-			((WebControl)Img_addnew).Attributes.Add("onclick","window.open('add.aspx?addnew=true&DTable_b="+DTable_b+"','_self','')");
+			Img_addnew.Attributes.Add("onclick","window.open('add.aspx?addnew=true&DTable_b="+DTable_b+"','_self','')");
 			SqlConnection Conn=new SqlConnection(sharecode.ConnStr);
 			Conn.Open();
 			SqlCommand Cmd=new SqlCommand("select 栏目名称,栏目介绍,栏目图标,版主,(select top 1 b.栏目名称 from DTable_BBS_Board b where b.id=a.父栏目) as 父栏目名称 from DTable_BBS_Board a where id=" + DTable_b,Conn);

@@ -113,10 +113,10 @@ namespace DTable_App.DTableBBS
                     string muser_last = "";
                     string muser_membeName = "";
                     string muser_score = "";
-                    string muser_notes = "";
+                    string mboard_master = "";
                     string mtop = "";
                     if (!myReader.IsDBNull(19)) mtop = myReader.GetValue(19).ToString();
-                    if (!myReader.IsDBNull(18)) muser_notes = myReader.GetValue(18).ToString();
+                    if (!myReader.IsDBNull(18)) mboard_master = myReader.GetValue(18).ToString();
                     if (!myReader.IsDBNull(16)) muser_facej = myReader.GetValue(16).ToString();
                     if (!myReader.IsDBNull(15)) mtitleEnd = myReader.GetValue(15).ToString();
                     if (!myReader.IsDBNull(14)) muser_sex = myReader.GetValue(14).ToString();
@@ -146,7 +146,7 @@ namespace DTable_App.DTableBBS
                     string bbstool = "";
                     string tsess_us = sharecode.GetSessionValue(sharecode.strUserSName);
                     string tsess_sa = sharecode.GetSessionValue(sharecode.strSuperAdminSName);
-                    if ((muser_notes != "" && sharecode.GetSessionValue(sharecode.strUserSName) != "") || tsess_sa != "")
+                    if ((mboard_master != "" && sharecode.GetSessionValue(sharecode.strUserSName) != "") || tsess_sa != "")
                     {
                         string tdelop = "del";
                         string td_top = "<a href=update.aspx?b=" + fid + "&id=" + strList_ID + "&op=zd title=把本主题置顶>置顶</a> | ";
@@ -158,7 +158,7 @@ namespace DTable_App.DTableBBS
                                 td_top = "<a href=update.aspx?b=" + fid + "&id=" + strList_ID + "&op=unzd title=解除本主题置顶>解除置顶</a> | ";
                             }
                         }
-                        if (System.Convert.ToString("," + muser_notes + ",").IndexOf("," + tsess_us + ",") > -1 || tsess_sa != "")
+                        if (("," + mboard_master + ",").IndexOf("," + tsess_us + ",") > -1 || tsess_sa != "")
                             bbstool = "<strong>管理选项:</strong> " + td_top + " <a href=\"update.aspx?meditid=" + tView_ID + "&b=" + fid + "&id=" + strList_ID + "&op=edt&furl=" + HttpUtility.UrlEncode(this.Page.Request.Url.AbsoluteUri.ToString()) + "\" title=编辑本贴>编辑</a> | <a href=update.aspx?b=" + fid + "&id=" + tView_ID + "&op=" + tdelop + " onclick=\"{if(confirm('即将删除帖子,是否继续(按取消放弃删除)?')){return true;}return false;}\" title=删除本贴>删除</a> | <a href=\"update.aspx?b=" + fid + "&id=" + strList_ID + "&op=gg&addnew=true&furl=list.aspx?DTable_b=" + fid + "\" title=发布本栏目公告>发布公告</a>";
                     }
                     tablestr.Append("<TABLE width='100%' border=\"1\" cellpadding=\"3\" cellspacing='0' bordercolor='#111111' bordercolorlight='#666688' bordercolordark='#666688' style='border-collapse: collapse'><TBODY><tr valign='top'><td rowspan=\"2\" align=\"center\" VALIGN=\"top\" width=150><table width=\"150\" border=\"0\" cellspacing=\"0\"> <tr> <td colspan=\"2\" align=\"left\" style=\"filter:glow(color=#9898BA,strength=2)\"><font color=#000066>" + issueman + "</font><a name=" + tView_ID + "></a></td> </tr> <tr> <td colspan=\"2\" align=\"left\"><img src=\"img_face/" + muser_facej + "\" width=\"70\"></td> </tr> <tr> <td align=\"right\">&nbsp;</td> <td>&nbsp;</td> </tr> <tr> <td align=\"right\" width=30>积分:</td> <td width=\"54\">" + muser_score + "</td> </tr> <tr> <td align=\"right\">文章:</td> <td>" + muser_count + "</td> </tr> <tr> <td align=\"right\">门派:</td> <td>" + muser_membeName + "</td> </tr> <tr> <td align=\"right\">注册:</td> <td>" + muser_reg + "</td> </tr> <tr> <td align=\"right\" valign=top>最后:</td> <td align=\"left\">" + muser_last + "</td> </tr> </table></td><td ><table width=\"100%\" border=\"0\"> <tr> <td width=\"18\">&nbsp;</td> <td width=\"58\"><a href=\"#re\"><img src=\"img_bbsSet/reply_a.gif\" width=\"45\" height=\"18\" border=\"0\"></a></td> <td width=\"59\"><a href=# onclick=\"window.location.reload();\"><img src=\"img_bbsSet/refresh.gif\" width=\"40\" height=\"12\" border=0></a></td> <td align=\"right\">" + issuetime + "&nbsp;&nbsp;&nbsp;" + mTitleNum + "</td> </tr> </table></td>\t </tr>\t\t <tr valign='top'>\t\t <td><strong>主题:" + title + "</strong><br><br>" + strmain.Replace("‘", "'") + "<br><br>" + mfile_up + "<br>" + mimg_up + "<br>" + mtitleEnd + "<br><br><div align=right>" + bbstool + "</div></td>\t </tr>\t\t</TBODY></TABLE>");

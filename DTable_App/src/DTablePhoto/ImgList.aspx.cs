@@ -62,7 +62,7 @@ namespace DTable_App.DTablePhoto
 			this.DTable1.TableName="DTable_Photo_Kind";
 
 			string strme="";
-			string strURLtitle="";
+			string strWhere="";
 
 			string DTABLE_UID=sharecode.GetQueryStringValue("user");
 			string DTABLE_USER=sharecode.GetSessionValue(sharecode.strUserSName);
@@ -122,7 +122,7 @@ namespace DTable_App.DTablePhoto
 
 			if (DTABLE_USER !="")
 			{
-				if (Convert.ToString("," + USERS.Trim() + ",").IndexOf("," + DTABLE_USER.Trim() + ",") >-1)
+				if (("," + USERS.Trim() + ",").IndexOf("," + DTABLE_USER.Trim() + ",") >-1)
 				{
 					allperm=true;
 					cmd.CommandText="select top 5 id,照片主题,说明,照片地址,点击率,发布时间 from DTable_Photo where 类别=@pid order by 点击率 desc";
@@ -157,7 +157,7 @@ namespace DTable_App.DTablePhoto
 				this.L_top5.Text="<table border=0><tr>" + sbhtml.ToString() +"</tr></table>";
 
 			//开始显示相册
-			strURLtitle="";
+			strWhere="";
 			
 			string TXT=sharecode.GetQueryStringValue("DTable_BBS_kw");
 			string NEIGE=sharecode.GetQueryStringValue("DTable_BBS_Se");
@@ -165,18 +165,18 @@ namespace DTable_App.DTablePhoto
 			if (TXT!="")
 			{
 				if (NEIGE=="主题")
-					strURLtitle=" and 照片主题 like '%"+ SqlText(TXT) +"%' ";
+					strWhere=" and 照片主题 like '%"+ SqlText(TXT) +"%' ";
 				else if (NEIGE=="说明")
-					strURLtitle=" and 说明 like '%"+ SqlText(TXT) +"%' ";
+					strWhere=" and 说明 like '%"+ SqlText(TXT) +"%' ";
 				else if (NEIGE =="模糊")
-					strURLtitle=" and (照片主题 like '%"+ SqlText(TXT) +"%' or 说明 like '%"+ SqlText(TXT) +"%') ";
+					strWhere=" and (照片主题 like '%"+ SqlText(TXT) +"%' or 说明 like '%"+ SqlText(TXT) +"%') ";
 			}
 
 			if (DTABLE_USER !="" && allperm !=false)
-				this.DTable1.List_SQL="select id,照片主题,'说明:' + 说明 + '\\n发布时间:' + convert(nvarchar(30),发布时间,120) + '\\n点击:' + convert(nvarchar(10),点击率) as 说明,照片地址,id from DTable_Photo where 类别='" + SqlText(PID) + "' "+strURLtitle + " order by id desc";
+				this.DTable1.List_SQL="select id,照片主题,'说明:' + 说明 + '\\n发布时间:' + convert(nvarchar(30),发布时间,120) + '\\n点击:' + convert(nvarchar(10),点击率) as 说明,照片地址,id from DTable_Photo where 类别='" + SqlText(PID) + "' "+strWhere + " order by id desc";
 			else if (DTABLE_USER !="" && allperm ==false)
 			{
-				this.DTable1.List_SQL="select id,照片主题,'说明:' + 说明 + '\\n发布时间:' + convert(nvarchar(30),发布时间,120) + '\\n点击:' + convert(nvarchar(10),点击率) as 说明,照片地址,id from DTable_Photo where 类别='" + SqlText(PID) + "' and (发布人 ='"+ SqlText(DTABLE_USER) +"' or 公开=1 or (',' + 允许用户 + ',') like '%,"+ SqlText(DTABLE_USER) +",%') "+strURLtitle + " order by id desc";
+				this.DTable1.List_SQL="select id,照片主题,'说明:' + 说明 + '\\n发布时间:' + convert(nvarchar(30),发布时间,120) + '\\n点击:' + convert(nvarchar(10),点击率) as 说明,照片地址,id from DTable_Photo where 类别='" + SqlText(PID) + "' and (发布人 ='"+ SqlText(DTABLE_USER) +"' or 公开=1 or (',' + 允许用户 + ',') like '%,"+ SqlText(DTABLE_USER) +",%') "+strWhere + " order by id desc";
 
 				if (DTABLE_UID==DTABLE_USER)
 				{
@@ -184,7 +184,7 @@ namespace DTable_App.DTablePhoto
 				}
 			}
 			else
-				this.DTable1.List_SQL="select id,照片主题,'说明:' + 说明 + '\n发布时间:' + convert(nvarchar(30),发布时间,120) + '\n点击:' + convert(nvarchar(10),点击率) as 说明,照片地址,id from DTable_Photo where 公开=1 and 类别='" + SqlText(PID) + "' "+strURLtitle + "  order by id desc";
+				this.DTable1.List_SQL="select id,照片主题,'说明:' + 说明 + '\n发布时间:' + convert(nvarchar(30),发布时间,120) + '\n点击:' + convert(nvarchar(10),点击率) as 说明,照片地址,id from DTable_Photo where 公开=1 and 类别='" + SqlText(PID) + "' "+strWhere + "  order by id desc";
 
 			this.DTable1.Show_Enable=false;
 

@@ -36,7 +36,7 @@ namespace DTable_App.DTablePhoto
 			string User=sharecode.GetQueryStringValue("user");
 			string ThisUser=sharecode.GetSessionValue(sharecode.strUserSName);
 			string Pid=sharecode.GetQueryStringValue("Pid");
-			string Sqlstucom="";			
+			string strSql="";			
 			string ImgKind="";
 			string PName="";
 			string Publisher="";
@@ -48,15 +48,15 @@ namespace DTable_App.DTablePhoto
 			
 			if (ThisUser!="") //如果用户已登录
 			{
-				Sqlstucom="select top 1 a.id,a.照片主题,a.说明,a.照片地址,a.点击率,a.发布人,a.发布时间,b.照片类别,a.本类首页显示,a.公开,a.允许用户,b.id from DTable_Photo a inner join DTable_Photo_Kind b on a.类别=b.id where a.id=@Pid and ( ',' + a.允许用户 + ',' like '%,' + @ThisUser + ',%' or a.公开=1 or 发布人=@ThisUser or ',' + b.允许用户 + ',' like '%,' + @ThisUser + ',%')";
+				strSql="select top 1 a.id,a.照片主题,a.说明,a.照片地址,a.点击率,a.发布人,a.发布时间,b.照片类别,a.本类首页显示,a.公开,a.允许用户,b.id from DTable_Photo a inner join DTable_Photo_Kind b on a.类别=b.id where a.id=@Pid and ( ',' + a.允许用户 + ',' like '%,' + @ThisUser + ',%' or a.公开=1 or 发布人=@ThisUser or ',' + b.允许用户 + ',' like '%,' + @ThisUser + ',%')";
 			}
 			else
 			{
-				Sqlstucom="select top 1 a.id,a.照片主题,a.说明,a.照片地址,a.点击率,a.发布人,a.发布时间,b.照片类别,a.本类首页显示,a.公开,a.允许用户,b.id from DTable_Photo a inner join DTable_Photo_Kind b on a.类别=b.id where a.id=@Pid and a.公开=1";
+				strSql="select top 1 a.id,a.照片主题,a.说明,a.照片地址,a.点击率,a.发布人,a.发布时间,b.照片类别,a.本类首页显示,a.公开,a.允许用户,b.id from DTable_Photo a inner join DTable_Photo_Kind b on a.类别=b.id where a.id=@Pid and a.公开=1";
 			}
 			SqlConnection myConn =new SqlConnection(sharecode.ConnStr);
 			myConn.Open();
-			SqlCommand myComScript =new SqlCommand(Sqlstucom,myConn);
+			SqlCommand myComScript =new SqlCommand(strSql,myConn);
 			myComScript.Parameters.AddWithValue("@Pid",Pid);
 			myComScript.Parameters.AddWithValue("@ThisUser",ThisUser);
 			SqlDataReader myReader = myComScript.ExecuteReader();
