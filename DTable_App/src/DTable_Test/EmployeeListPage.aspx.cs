@@ -42,7 +42,7 @@ namespace DTable_App.DTable_Test
 
         private void InitializeComponent()
         {
-            base.Load += new EventHandler(this.Page_Load);
+            this.Load += new EventHandler(this.Page_Load);
         }
     }
 }

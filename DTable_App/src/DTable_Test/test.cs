@@ -53,7 +53,7 @@ namespace DTable_App.DTable_Test
 			tempDV.RowFilter=strParentColumn+"="+strRootValue;
 
 			//2002-3-14处理是否为树枝
-			string isFalg="├";
+			string strBranch="├";
 
 			//2002-3-17处理BODY背景颜色
 			string BodyBgcolor="";
@@ -67,11 +67,11 @@ namespace DTable_App.DTable_Test
 				BodyBgcolor=" style='Background:#f6f6f6;' ";
 
 			for(int j=0;j<i;j++)
-				isFalg=isFalg+"─";
+				strBranch=strBranch+"─";
 			
 			foreach (DataRowView drv in tempDV)
 			{
-				strouttext=strouttext+"<option value="+drv[strIndexColumn]+BodyBgcolor+">"+isFalg+"─"+HttpUtility.HtmlEncode(drv[strTextColumn].ToString())+"</option>";
+				strouttext=strouttext+"<option value="+drv[strIndexColumn]+BodyBgcolor+">"+strBranch+"─"+HttpUtility.HtmlEncode(drv[strTextColumn].ToString())+"</option>";
 				MakeTree(dtNodeSets,strParentColumn,drv[strIndexColumn].ToString(),strIndexColumn,strTextColumn,i);
 			}
 			i--;
